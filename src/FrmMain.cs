@@ -8,8 +8,6 @@ using System.Web.Security;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using Microsoft.Win32;
-using SecureApplicationPlatform; //project namespace
-using Microsoft.Samples.WindowsInstallerHelper; //prequel installation helper functions
 
 namespace SecureDataOrganizerApp {
     //==========

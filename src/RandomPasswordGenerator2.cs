@@ -12,8 +12,6 @@ using Microsoft.Win32;
 using SecureDataOrganizerApp;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using Microsoft.Reporting.WinForms;
-using mshtml;
 using System.Security.Principal;
 using System.Web;
 using F = System.Windows.Forms.TableLayoutStyle;

@@ -8,7 +8,6 @@ using System.IO;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Net;
-using SHDocVw;
 using System.Threading;
 using System.Web;
 

@@ -28,6 +28,12 @@ namespace SecureDataOrganizerApp
         private const int TABLEINDEX__SECUREDATARECORDSIMPLICITCONTAINER = 1;
         private const int TABLEINDEX__SECUREDATARECORD = 2;
 
+        // Columns of the main window's record list: Name, Type, Date Modified, Description.
+        public const int TITLE_COLUMN_RECORD_INDEX = 0;
+        public const int TYPE_COLUMN_RECORD_INDEX = 1;
+        public const int MODIFIEDON_COLUMN_RECORD_INDEX = 2;
+        public const int DESCRIPTION_COLUMN_RECORD_INDEX = 3;
+
         private bool m_hasDatePropertyBeenUpdatedWithoutSave = false;
         /// <summary>
         /// WARNING: This flag exists to hugely improve performance if you make a bunch of updates to the

@@ -132,7 +132,7 @@ namespace SecureDataOrganizerApp
         private IntPtr m_targetWindowHandle = IntPtr.Zero;
         private IntPtr m_mainHookPointer = IntPtr.Zero;
         private BrowserWindowPoller.BROWSER_TYPES m_browserType = BrowserWindowPoller.BROWSER_TYPES.bt__UNDEFINED;
-        private PasswordWindowPoller.PASSWORD_WINDOW_TYPES m_passwordWindowType = PasswordWindowPoller.PASSWORD_WINDOW_TYPES.pt__UNDEFINED;
+        private PasswordWindowPoller.PASSWORD_WINDOW_TYPES m_passwordWindowType = PasswordWindowPoller.PASSWORD_WINDOW_TYPES.pwt__UNDEFINED;
         /// <summary>
         /// The native hook holds only a function pointer, so this field keeps the delegate
         /// reachable; without it the garbage collector could collect it while the hook is still

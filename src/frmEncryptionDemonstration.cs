@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace SecureDataOrganizerApp
+{
+    // SKELETON: to be written.
+    class frmEncryptionDemonstration : Form
+    {
+        public frmEncryptionDemonstration()
+        {
+        }
+    }
+}

@@ -517,9 +517,18 @@ namespace SecureDataOrganizerApp
                     
                     if (dr == DialogResult.Yes)
                     {
-                        MessageBox.Show("TODO!");
+                        // The located file becomes the user's data file, and loading is tried
+                        // again; cancelling the search ends the loop.
+                        OpenFileDialog locateDataFileDialog = new OpenFileDialog();
+                        locateDataFileDialog.Filter = "Secure Data Organizer Data Files (*.xml)|*.xml|All Files (*.*)|*.*";
+                        locateDataFileDialog.Title = "Locate Data File...";
                         isFileValid = false;
-                        doLoop = true;
+                        doLoop = (locateDataFileDialog.ShowDialog(this) == DialogResult.OK);
+                        if (doLoop)
+                        {
+                            secureDataManagerUser.RecordsDataFilePath = locateDataFileDialog.FileName;
+                            UserManager.updateSecureDataOrganizerUser(secureDataManagerUser);
+                        }
                     }
                     else
                     {

@@ -1268,23 +1268,17 @@ namespace SecureDataOrganizerApp {
         
         private void handleClose() 
         {
-            // The static UserManager event holds a reference to this form. Removing the handler
-            // before Dispose keeps later user changes from reaching handleUserDataChanged on
-            // disposed controls.
-            this.clearEventHandlers();
-            Dispose( true );
+            // Closing the dialog, rather than disposing it while it is shown, ends ShowDialog
+            // and gives the owner window back its input.
+            this.Close();
         }
         
         private void frmUsers_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is cancelled and replaced by handleClose, which unsubscribes from
-            // UserManager and disposes the form. The IsDisposed check keeps that from running a
-            // second time, because clearEventHandlers asserts that the handler is still set.
-            if ( !this.IsDisposed ) 
-            {
-                e.Cancel = true;
-                this.handleClose();
-            }
+            // The static UserManager event holds a reference to this form. Removing the handler
+            // as the form closes keeps later user changes from reaching handleUserDataChanged on
+            // closed controls.
+            this.clearEventHandlers();
         }
         
         private void lvUsers_SelectedIndexChanged(object sender, EventArgs e)

@@ -57,12 +57,23 @@ namespace SecureDataOrganizerApp
 			// Errors on other threads are shown on the window's own thread, without waiting.
 			if ( mainForm.InvokeRequired )
 			{
-				mainForm.BeginInvoke ( new DelegateShowError ( mainForm.initializeForError ), new object[] { error } );
+				mainForm.BeginInvoke ( new DelegateShowError ( showError ), new object[] { error } );
 			}
 			else
 			{
-				mainForm.initializeForError ( error );
+				showError ( error );
 			}
 		}	//end of reportError
+
+		/// <summary>
+		/// The error screen is modal and ends only when the program exits or restarts. Exiting
+		/// from inside a modal loop leaves the outer message loop running under Mono, so it is
+		/// ended once more here.
+		/// </summary>
+		private static void showError ( SecureDataOrganizerError error )
+		{
+			GeneralUtilities.MainForm.initializeForError ( error );
+			Application.Exit ( );
+		}	//end of showError
 	}	//end of class ErrorManager
 }	//end of namespace SecureDataOrganizerApp

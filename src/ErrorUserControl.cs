@@ -38,18 +38,19 @@ namespace SecureDataOrganizerApp
             // 
             this.lblExplanation.Location = new Point(22, 52);
             this.lblExplanation.Name = "lblExplanation";
-            this.lblExplanation.Size = new Size(560, 44);
+            this.lblExplanation.Size = new Size(560, 58);
+            this.lblExplanation.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lblExplanation.Text = "Secure Data Organizer cannot continue. Your data files were closed when the error occurred. Restart Secure Data Organizer to continue working, or exit. The details below describe the error.";
             // 
             // txtErrorDetails
             // 
             this.txtErrorDetails.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.txtErrorDetails.Location = new Point(24, 100);
+            this.txtErrorDetails.Location = new Point(24, 114);
             this.txtErrorDetails.Multiline = true;
             this.txtErrorDetails.Name = "txtErrorDetails";
             this.txtErrorDetails.ReadOnly = true;
             this.txtErrorDetails.ScrollBars = ScrollBars.Both;
-            this.txtErrorDetails.Size = new Size(560, 260);
+            this.txtErrorDetails.Size = new Size(560, 246);
             this.txtErrorDetails.TabIndex = 2;
             this.txtErrorDetails.WordWrap = false;
             // 
@@ -92,13 +93,28 @@ namespace SecureDataOrganizerApp
         {
             InitializeComponent();
             txtErrorDetails.Text = error.ToString().Replace("\n", Environment.NewLine);
+            Application.Idle += enableErrorScreen;
+        }
+
+        /// <summary>
+        /// The main window shows this screen modally. Under Mono a window shown modally after
+        /// being shown modeless is itself disabled too, so it is enabled again once modal.
+        /// </summary>
+        private void enableErrorScreen(object sender, EventArgs e)
+        {
+            Form mainForm = FindForm();
+            if ((mainForm != null) && mainForm.Modal)
+            {
+                Application.Idle -= enableErrorScreen;
+                mainForm.Enabled = true;
+            }
         }
 
         private void btnRestart_Click(object sender, EventArgs e)
         {
-            // The program starts again once this copy has ended.
+            // The data files are already closed, so this copy ends at once and starts again.
             GeneralUtilities.RestartFlag = true;
-            GeneralUtilities.MainForm.doExit(false, true);
+            Program.DoImmediateShutdown();
         }
 
         private void btnExit_Click(object sender, EventArgs e)

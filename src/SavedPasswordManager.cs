@@ -149,7 +149,7 @@ namespace SecureDataOrganizerApp
                 case PASSWORD_SAVE_DURATIONS.psd__1_DAY:
                     minutesToCountDown = 1 * 60 * 24; break;
                 case PASSWORD_SAVE_DURATIONS.psd__ALWAYS:
-                    minutesToCountDown = -2; break;
+                    ClearPasswordExpirationTimer(); break;
             }
 
             if (minutesToCountDown > 0)

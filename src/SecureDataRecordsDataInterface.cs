@@ -824,8 +824,14 @@ namespace SecureDataOrganizerApp
                         break;
                     }
 
-                // dpt__IMPORTEDON and dpt__UNDEFINED fall through to here and trip the assert. The
-                // row write below still runs for them.
+                case DATE_PROPERTY_TYPES.dpt__IMPORTEDON:
+                    {
+                        secureDataRecordToHaveDatePropertyUpdated.ImportedOn = dtNow;
+                        break;
+                    }
+
+                // dpt__UNDEFINED falls through to here and trips the assert. The row write below
+                // still runs for it.
                 default:
                     isDatePropertyToNow = false;
                     break;

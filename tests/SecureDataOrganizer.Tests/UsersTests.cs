@@ -7,8 +7,8 @@ using Xunit;
 namespace SecureDataOrganizer.Tests
 {
     /// <summary>
-    /// The users file. UserManager.initialize runs once per process, so one test does it, after
-    /// reading the field below has set up the test home.
+    /// The users file, opened by the main window at start (UserManager.initialize runs once per
+    /// process).
     /// </summary>
     public class UsersTests
     {
@@ -41,8 +41,7 @@ namespace SecureDataOrganizer.Tests
         [Fact]
         public void UsersAddedAndMadeDefaultAreSavedInTheUsersFile()
         {
-            Assert.False(File.Exists(s_usersFile));
-            UserManager.initialize();
+            Assert.NotNull(TestProgram.MainForm);
             Assert.True(File.Exists(s_usersFile));
             SecureDataOrganizerUser first = addUser("First");
             SecureDataOrganizerUser second = addUser("Second");
@@ -57,7 +56,8 @@ namespace SecureDataOrganizer.Tests
             users.ReadXmlSchema(GeneralUtilities.getResourceAsStream("SecureDataOrganizerApp.Schema.SecureDataOrganizerUsersSchema.xsd"));
             users.ReadXml(Path.Combine(backupFolder, "SecureDataOrganizerUsers.xml.bak"));
             SecureDataOrganizerUser[] saved = users.Tables[2].Rows.Cast<DataRow>()
-                .Select(SecureDataOrganizerUser.buildSecureDataOrganizerUserFromDataRow).ToArray();
+                .Select(SecureDataOrganizerUser.buildSecureDataOrganizerUserFromDataRow)
+                .Where(u => u.DisplayName == "First" || u.DisplayName == "Second").ToArray();
 
             Assert.Equal(new[] { "First", "Second" }, saved.Select(u => u.DisplayName));
             Assert.Equal(new[] { false, true }, saved.Select(u => u.IsDefault));

@@ -791,8 +791,7 @@ namespace SecureDataOrganizerApp
          ActionCriterion.POPUP_ACTIONS popupAction = ActionCriterion.POPUP_ACTIONS.pa__UNDEFINED;
          foreach (ActionCriterion actionCriterion in actionCriterionList)
          {
-            // A criterion of the other kind keeps pa__UNDEFINED and so also passes the check
-            // below.
+            // A criterion of the other kind keeps pa__UNDEFINED, as does one that does not match.
             popupAction = ActionCriterion.POPUP_ACTIONS.pa__UNDEFINED; // initialize
 
             if (actionCriterion is WebsiteActionCriterion
@@ -809,9 +808,9 @@ namespace SecureDataOrganizerApp
             }
 
             
-            // Only DO_NOTHING is filtered out. Every other value, including pa__UNDEFINED, leads
-            // to a record lookup.
-            if (popupAction != ActionCriterion.POPUP_ACTIONS.PA__DO_NOTHING)
+            // DO_NOTHING and a criterion that did not match (pa__UNDEFINED) are filtered out.
+            // Every other value leads to a record lookup.
+            if (popupAction != ActionCriterion.POPUP_ACTIONS.PA__DO_NOTHING && popupAction != ActionCriterion.POPUP_ACTIONS.pa__UNDEFINED)
             {
                SecureDataRecord secureDataRecord =
                    SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().getSecureDataRecordById(actionCriterion.SecureDataRecordID);

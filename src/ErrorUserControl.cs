@@ -112,7 +112,9 @@ namespace SecureDataOrganizerApp
 
         private void btnRestart_Click(object sender, EventArgs e)
         {
-            // The data files are already closed, so this copy ends at once and starts again.
+            // The data files are already closed, so this copy ends at once and starts again. The
+            // tray icon goes first: under Mono its finalizer fails once the window system is gone.
+            GeneralUtilities.MainForm.notifyIconSystemTray.Dispose();
             GeneralUtilities.RestartFlag = true;
             Program.DoImmediateShutdown();
         }

@@ -251,7 +251,7 @@ namespace SecureDataOrganizerApp
 			ourRegistryKey.SetValue(keyname, val);
 
 			// Flush forces the write to disk now instead of leaving it to the system's lazy write.
-			Registry.CurrentUser.Flush();
+			ourRegistryKey.Flush();
 		}
 		#endregion
 

@@ -66,6 +66,9 @@ namespace SecureDataOrganizerApp
                 {
                     // The form is disposed before Application.Exit is called; nothing after this
                     // point should touch the form's controls.
+                    // Mono does not put the tray icon in components: it is disposed here, while
+                    // the window system is still up, not by its finalizer after it is gone.
+                    notifyIconSystemTray.Dispose();
                     Dispose(true);
                     Application.Exit();
                 }

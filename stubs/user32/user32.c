@@ -260,23 +260,29 @@ static int hasWindowManager(void)
 	return check && (Window)cardinal(check, "_NET_SUPPORTING_WM_CHECK", 0) == check;
 }
 
-/* Top-level HWNDs: _NET_CLIENT_LIST (EWMH) in mapping order, else root's children top first. */
+/* Top-level HWNDs: _NET_CLIENT_LIST (EWMH) in mapping order, then the hidden ones, which Win32
+ * lists too (a withdrawn window is a named, unmapped child of root); else root's children top first. */
 static Window *topLevels(unsigned *count)
 {
 	Atom type;
 	unsigned long clients = 0, i;
 	long *list = hasWindowManager() ? (long *)property(root, atom("_NET_CLIENT_LIST"), &type, &clients) : NULL;
-	Window *handles;
+	Window *handles, *children = childrenOf(root, count, NULL);
 	if (list)
 	{
-		handles = malloc((clients + 1) * sizeof(Window));
+		XWindowAttributes attributes;
+		handles = malloc((clients + *count + 1) * sizeof(Window));
 		for (i = 0; i < clients; i++)
 			handles[i] = handleOf((Window)list[i]);
+		for (i = *count; i-- > 0;)
+			if (isNamed(children[i]) && XGetWindowAttributes(dpy, children[i], &attributes) && attributes.map_state == IsUnmapped)
+				handles[clients++] = handleOf(children[i]);
 		*count = (unsigned)clients;
 		XFree(list);
+		if (children)
+			XFree(children);
 		return handles;
 	}
-	Window *children = childrenOf(root, count, NULL);
 	handles = malloc((*count + 1) * sizeof(Window));
 	for (i = 0; i < *count; i++)
 		handles[i] = handleOf(children[*count - 1 - i]);

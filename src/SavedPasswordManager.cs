@@ -154,6 +154,8 @@ namespace SecureDataOrganizerApp
 
             if (minutesToCountDown > 0)
                 m_threadedPasswordExpirationMonitor.SetExpirationCountdown(minutesToCountDown);
+            else
+                m_threadedPasswordExpirationMonitor.ClearExpirationCountdown();
         }
 
         public static void ClearPasswordExpirationTimer()

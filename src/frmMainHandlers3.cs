@@ -17,6 +17,18 @@ namespace SecureDataOrganizerApp
             doBackup();
         }
 
+        /// <summary>
+        /// Logs the active user out, which closes the user's data files, lets the caller replace
+        /// them, and logs the same user in again on the replaced files.
+        /// </summary>
+        public void externalReplaceDataFilesOfActiveUser(Action replaceDataFiles)
+        {
+            SecureDataOrganizerUser activeUser = UserManager.ActiveUser;
+            doLogout(false);
+            replaceDataFiles();
+            handleUserLogin(activeUser);
+        }
+
 		private void mnuToolsChangeMasterPasswordHint_Click(object sender, System.EventArgs e)
 		{
 			bool allowed;

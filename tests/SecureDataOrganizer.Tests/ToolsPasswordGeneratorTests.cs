@@ -1,0 +1,56 @@
+using System.Linq;
+using System.Windows.Forms;
+using SecureDataOrganizerApp;
+using Xunit;
+using static SecureDataOrganizer.Tests.ToolsSession;
+
+namespace SecureDataOrganizer.Tests
+{
+    [Collection("Tools")]
+    public class ToolsPasswordGeneratorTests
+    {
+        [Fact]
+        public void GeneratesByTheChosenOptionsCopiesThePasswordAndKeepsTheOptionsForTheUser()
+        {
+            SecureDataOrganizerUser user = LogOnNewUser("pw");
+            ClickMenu("mnuToolsPasswordGenerator");
+            Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value = 20;
+            Find<CheckBox>(ActiveView, "chkIncludeNumbers").Checked = false;
+            Find<CheckBox>(ActiveView, "chkIncludeSpecialCharacters").Checked = true;
+            Find<CheckBox>(ActiveView, "chkAllowDuplicateCharacters").Checked = true;
+            Find<Button>(ActiveView, "btnGenerate").PerformClick();
+
+            string password = Find<TextBox>(ActiveView, "txtPassword").Text;
+            Assert.Equal(20, password.Length);
+            Assert.DoesNotContain(password, char.IsDigit);
+            Assert.Contains(password, c => PasswordStrengthScorer.SPECIAL_CHARACTERS.Contains(c));
+            Assert.Equal(password, Clipboard.GetText());
+
+            LogOut();
+            MainWindow.handleUserLogin(user);
+            ClickMenu("mnuToolsPasswordGenerator");
+            Assert.Equal(20, Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value);
+            Assert.True(Find<CheckBox>(ActiveView, "chkIncludeSpecialCharacters").Checked);
+
+            LogOnNewUser("pw");
+            ClickMenu("mnuToolsPasswordGenerator");
+            Assert.Equal(RegistryManager.DEFAULT__PASSWORDGEN_PASSWORD_LENGTH, Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value);
+        }
+
+        [Fact]
+        public void RefusesToGenerateWithoutAnyKindOfCharacter()
+        {
+            LogOnNewUser("pw");
+            ClickMenu("mnuToolsPasswordGenerator");
+            foreach (string kind in new[] { "chkIncludeLowercase", "chkIncludeUppercase", "chkIncludeNumbers", "chkIncludeSpecialCharacters" })
+            {
+                Find<CheckBox>(ActiveView, kind).Checked = false;
+            }
+            Clipboard.SetText("before");
+
+            Assert.Single(Answering("OK", Find<Button>(ActiveView, "btnGenerate").PerformClick));
+            Assert.Equal(string.Empty, Find<TextBox>(ActiveView, "txtPassword").Text);
+            Assert.Equal("before", Clipboard.GetText());
+        }
+    }
+}

@@ -340,10 +340,53 @@ namespace SecureDataOrganizerApp
 		#endregion
 
 		#region Registration and restart
+		/// <summary>
+		/// True only when a registration is stored and the client interface confirms it.
+		/// </summary>
 		public static bool IsProductRegistered ( )
 		{
-			return false;
+			string registrationCode = RegistryManager.readRegistryKeyString ( RegistryManager.KEY__REGISTRATIONCODE, RegistryManager.DEFAULT__REGISTRATIONCODE );
+			if ( registrationCode.Length == 0 )
+			{
+				return false;
+			}
+			string details;
+			return UpdateManager.DoPostAction ( "action=checkregistration"
+				+ "&name=" + EncodeParameterString ( RegistryManager.readRegistryKeyString ( RegistryManager.KEY__LICENSEDTOUSER, RegistryManager.DEFAULT__LICENSEDTOUSER ) )
+				+ "&company=" + EncodeParameterString ( RegistryManager.readRegistryKeyString ( RegistryManager.KEY__LICENSEDTOCOMPANY, RegistryManager.DEFAULT__LICENSEDTOCOMPANY ) )
+				+ "&registrationcode=" + EncodeParameterString ( registrationCode ), out details );
 		}	//end of IsProductRegistered
+
+		/// <summary>
+		/// Posts a registration; only one the client interface confirms is stored, with the code it
+		/// answered. Details hold the server's answer or the reason of the failure.
+		/// </summary>
+		public static bool RegisterProduct ( string name, string company, string email, out string details )
+		{
+			bool isConfirmed = UpdateManager.DoPostAction ( "action=register&name=" + EncodeParameterString ( name )
+				+ "&company=" + EncodeParameterString ( company ) + "&email=" + EncodeParameterString ( email )
+				+ "&sdoversion=" + EncodeParameterString ( GetSecureDataOrganizerVersionString ( ) ), out details );
+			if ( isConfirmed )
+			{
+				RegistryManager.writeRegistryKeyString ( RegistryManager.KEY__LICENSEDTOUSER, name );
+				RegistryManager.writeRegistryKeyString ( RegistryManager.KEY__LICENSEDTOCOMPANY, company );
+				RegistryManager.writeRegistryKeyString ( RegistryManager.KEY__REGISTRATIONCODE, details );
+				RegistryManager.writeRegistryKeyString ( RegistryManager.KEY__REGISTRATIONDATE, DateTime.Now.ToString ( "yyyy-MM-dd" ) );
+			}
+			return isConfirmed;
+		}	//end of RegisterProduct
+
+		/// <summary>
+		/// Posts feedback with the program and platform versions; details hold the server's answer.
+		/// </summary>
+		public static bool SendFeedback ( string message, string email, out string details )
+		{
+			return UpdateManager.DoPostAction ( "action=submitfeedback&message=" + EncodeParameterString ( message )
+				+ "&email=" + EncodeParameterString ( email )
+				+ "&sdoversion=" + EncodeParameterString ( GetSecureDataOrganizerVersionString ( ) )
+				+ "&osversion=" + EncodeParameterString ( getOSVersionString ( ) )
+				+ "&netframeworkversion=" + EncodeParameterString ( getCLRVersionString ( ) ), out details );
+		}	//end of SendFeedback
 
 		public static void SetWasRestartedAfterErrorFlag ( )
 		{

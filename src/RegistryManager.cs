@@ -78,6 +78,9 @@ namespace SecureDataOrganizerApp
 		public const string KEY__CHECKFORNEWVERSIONONSTARTUP			= "CheckForNewVersionOnStartup";
 		public const bool DEFAULT__CHECKFORNEWVERSIONONSTARTUP			= true;
 
+		public const string KEY__CLIENT_INTERFACE_URL					= "ClientInterfaceURL";
+		public const string DEFAULT__CLIENT_INTERFACE_URL				= "http://www.update-server.example/securedataorganizer/sdoclientinterface.asp";
+
 		public const string KEY__WAS_RESTARTED_AFTER_ERROR				= "WasRestartedAfterError";
 		public const bool DEFAULT__WAS_RESTARTED_AFTER_ERROR			= false;
 

@@ -157,6 +157,16 @@ namespace SecureDataOrganizerApp {
     }
 
 
+    /// <summary>
+    /// Posts another action to the client interface; true when the server answered success, with
+    /// its answer (lowercased) or the reason of the failure in details.
+    /// </summary>
+    public static bool DoPostAction(string parameters, out string details) {
+      UPDATE_RESULT_TYPES result = DoPost(parameters, out details);
+      return result == UPDATE_RESULT_TYPES.urt__SUCCESS_NEWVERSIONAVAILABLE || result == UPDATE_RESULT_TYPES.urt__SUCCESS_NONEWVERSIONAVAILABLE;
+    }
+
+
     // EFFECTS: Posts parameter pairs to the update server URL.
     // If success/failed messages came back from the
     // server, this function will return
@@ -172,7 +182,7 @@ namespace SecureDataOrganizerApp {
     private static UPDATE_RESULT_TYPES DoPost(string parameters, out string details) {
       details = null;
       try {
-        WebRequest tmpRequest = WebRequest.Create("http://www.update-server.example/securedataorganizer/sdoclientinterface.asp");
+        WebRequest tmpRequest = WebRequest.Create(RegistryManager.readRegistryKeyString(RegistryManager.KEY__CLIENT_INTERFACE_URL, RegistryManager.DEFAULT__CLIENT_INTERFACE_URL));
         tmpRequest.ContentType = "application/x-www-form-urlencoded";
         tmpRequest.Method = "POST"; // could be POST or GET
         // Parameters are sent as ASCII, so each value is expected to be encoded already into plain

@@ -39,15 +39,15 @@ namespace SecureDataOrganizer.Tests
     public class ClientInterfaceTests : IDisposable
     {
         /// <summary>
-        /// Under Mono the registry stays under the HOME the process started with, so the values the
-        /// tests write are removed again.
+        /// Under Mono the registry stays under the HOME the process started with, so the stored
+        /// registration values are removed again (the client interface setting stays on this machine).
         /// </summary>
         public void Dispose()
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Secure Data Organizer"))
             {
-                foreach (string name in new string[] { RegistryManager.KEY__CLIENT_INTERFACE_URL, RegistryManager.KEY__LICENSEDTOUSER,
-                    RegistryManager.KEY__LICENSEDTOCOMPANY, RegistryManager.KEY__REGISTRATIONCODE, RegistryManager.KEY__REGISTRATIONDATE })
+                foreach (string name in new string[] { RegistryManager.KEY__LICENSEDTOUSER, RegistryManager.KEY__LICENSEDTOCOMPANY,
+                    RegistryManager.KEY__REGISTRATIONCODE, RegistryManager.KEY__REGISTRATIONDATE })
                 {
                     key.DeleteValue(name, false);
                 }

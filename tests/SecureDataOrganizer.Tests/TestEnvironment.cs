@@ -21,6 +21,9 @@ namespace SecureDataOrganizer.Tests
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("HOME", home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+            // Posts to the client interface (the main window's start-up check for a newer version
+            // too) go to this machine, never to the server the code names; nothing listens on 9.
+            SecureDataOrganizerApp.RegistryManager.writeRegistryKeyString(SecureDataOrganizerApp.RegistryManager.KEY__CLIENT_INTERFACE_URL, "http://127.0.0.1:9/");
             return home;
         }
 

@@ -200,6 +200,9 @@ namespace SecureDataOrganizerApp {
         if (tmpResponse != null) {
           StreamReader readStream = new StreamReader(tmpResponse.GetResponseStream());
           string postResponseString = readStream.ReadToEnd();
+          // Frees the connection: the runtime keeps two per server, so unclosed answers would
+          // leave the third post waiting until it times out.
+          tmpResponse.Close();
           postResponseString = postResponseString.Trim();
           bool successfulResponse = false;
 

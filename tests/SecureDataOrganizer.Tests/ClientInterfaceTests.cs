@@ -111,6 +111,19 @@ namespace SecureDataOrganizer.Tests
         }
 
         [Fact]
+        public void PostsToOneServerDoNotWaitForEarlierAnswers()
+        {
+            using (new ClientInterfaceStandIn("99.0.0.0"))
+            {
+                string details;
+                for (int ii = 0; ii < 3; ii++)
+                {
+                    Assert.Equal(UpdateManager.UPDATE_RESULT_TYPES.urt__SUCCESS_NEWVERSIONAVAILABLE, UpdateManager.CheckForUpdatedVersion(out details));
+                }
+            }
+        }
+
+        [Fact]
         public void VersionStringIsTheAssemblyVersionInTheFormTheComparisonExpects()
         {
             // The server's answer is lowercased before the exact comparison.

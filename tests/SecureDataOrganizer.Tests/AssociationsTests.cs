@@ -13,6 +13,7 @@ namespace SecureDataOrganizer.Tests
     /// window and starts the window pollers, so the criteria go through the associations file
     /// the way it reads and writes them: its schema, its tables, its read and write modes.
     /// </summary>
+    [Collection("Program")]
     public class AssociationsTests
     {
         static DataSet load(string path)

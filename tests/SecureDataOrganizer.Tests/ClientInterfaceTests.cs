@@ -36,6 +36,7 @@ namespace SecureDataOrganizer.Tests
         }
     }
 
+    [Collection("Program")]
     public class ClientInterfaceTests : IDisposable
     {
         /// <summary>

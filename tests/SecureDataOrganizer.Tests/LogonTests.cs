@@ -4,6 +4,7 @@ using Xunit;
 
 namespace SecureDataOrganizer.Tests
 {
+    [Collection("Program")]
     public class LogonTests
     {
         [Fact]

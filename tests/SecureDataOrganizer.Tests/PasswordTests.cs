@@ -7,6 +7,7 @@ namespace SecureDataOrganizer.Tests
     /// <summary>
     /// The password generator and the remembered master password.
     /// </summary>
+    [Collection("Program")]
     public class PasswordTests
     {
         static bool noCharacterRepeatsItsNeighbour(string password)

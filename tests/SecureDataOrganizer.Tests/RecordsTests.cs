@@ -67,6 +67,7 @@ namespace SecureDataOrganizer.Tests
         }
     }
 
+    [Collection("Program")]
     public class RecordsTests : IDisposable
     {
         public void Dispose()

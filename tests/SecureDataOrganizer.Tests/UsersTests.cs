@@ -10,6 +10,7 @@ namespace SecureDataOrganizer.Tests
     /// The users file, opened by the main window at start (UserManager.initialize runs once per
     /// process).
     /// </summary>
+    [Collection("Program")]
     public class UsersTests
     {
         static readonly string s_usersFile = Path.Combine(TestEnvironment.Home, ".config", "Secure Data Organizer", "SecureDataOrganizerUsers.xml");

@@ -149,13 +149,11 @@ namespace SecureDataOrganizerApp
                 case PASSWORD_SAVE_DURATIONS.psd__1_DAY:
                     minutesToCountDown = 1 * 60 * 24; break;
                 case PASSWORD_SAVE_DURATIONS.psd__ALWAYS:
-                    minutesToCountDown = -2; break;
+                    ClearPasswordExpirationTimer(); break;
             }
 
             if (minutesToCountDown > 0)
                 m_threadedPasswordExpirationMonitor.SetExpirationCountdown(minutesToCountDown);
-            else
-                m_threadedPasswordExpirationMonitor.ClearExpirationCountdown();
         }
 
         public static void ClearPasswordExpirationTimer()

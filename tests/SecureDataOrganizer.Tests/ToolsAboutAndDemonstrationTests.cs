@@ -1,12 +1,11 @@
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
-using static SecureDataOrganizer.Tests.ToolsSession;
 
 namespace SecureDataOrganizer.Tests
 {
-    [Collection("Tools")]
-    public class ToolsAboutAndDemonstrationTests
+    [Collection("Program")]
+    public class ToolsAboutAndDemonstrationTests : ToolsSession
     {
         [Fact]
         public void AboutShowsTheRegistrationTheRegistryHolds()

@@ -3,12 +3,11 @@ using System.Linq;
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
-using static SecureDataOrganizer.Tests.ToolsSession;
 
 namespace SecureDataOrganizer.Tests
 {
-    [Collection("Tools")]
-    public class ToolsBackupAndRestoreTests
+    [Collection("Program")]
+    public class ToolsBackupAndRestoreTests : ToolsSession
     {
         private static void backUpOrRestore(string folder, string buttonName)
         {
@@ -17,39 +16,44 @@ namespace SecureDataOrganizer.Tests
             Find<Button>(ActiveView, buttonName).PerformClick();
         }
 
-        private static string[] recordNames()
+        private static string[] listedRecords()
         {
-            return MainWindow.lvSecureDataRecords.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(name => name).ToArray();
+            return TestProgram.MainForm.lvSecureDataRecords.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(name => name).ToArray();
         }
 
         [Fact]
-        public void RestoresTheBackedUpRecordsAndMasterPasswordHintAfterARecordWasDeleted()
+        public void RestoresTheBackedUpRecordsAndHintAfterARecordWasDeleted()
         {
-            SecureDataOrganizerUser user = LogOnNewUser("pw", "Bank", "Mail");
+            SecureDataOrganizerUser user = LogOnNewUser("Bank", "Mail");
+            UserManager.ActiveUserMasterPasswordHint = "the hint";
             string folder = TestEnvironment.NewFolder();
             backUpOrRestore(folder, "btnBackup");
             Assert.Equal(3, Directory.GetFiles(folder, "*.bak").Length);
 
             SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().deleteSecureDataRecord(Record("Mail"));
             UserManager.ActiveUserMasterPasswordHint = "changed since";
-            Assert.Single(recordNames());
+            Assert.Equal(new[] { "Bank" }, listedRecords());
+            TestProgram.TakeMessages();
 
-            Assert.Equal(new[] { "Restore From Backup", "Restore From Backup" }, Answering("OK", () => backUpOrRestore(folder, "btnRestore")));
+            backUpOrRestore(folder, "btnRestore");
+            Assert.Equal(2, TestProgram.TakeMessages().Count);
             Assert.Same(user, UserManager.ActiveUser);
-            Assert.Equal(new[] { "Bank", "Mail" }, recordNames());
+            Assert.Equal(new[] { "Bank", "Mail" }, listedRecords());
             Assert.Equal("the hint", user.MasterPasswordHint);
         }
 
         [Fact]
         public void RefusesToRestoreAnotherUsersBackup()
         {
-            LogOnNewUser("pw", "Other");
+            LogOnNewUser("Other");
             string folder = TestEnvironment.NewFolder();
             backUpOrRestore(folder, "btnBackup");
-            LogOnNewUser("pw", "Mine");
+            LogOnNewUser("Mine");
+            TestProgram.TakeMessages();
 
-            Assert.Equal(new[] { "Backup and Restore" }, Answering("OK", () => backUpOrRestore(folder, "btnRestore")));
-            Assert.Equal(new[] { "Mine" }, recordNames());
+            backUpOrRestore(folder, "btnRestore");
+            Assert.Contains("holds no backup of your data", TestProgram.TakeMessages().Single());
+            Assert.Equal(new[] { "Mine" }, listedRecords());
         }
     }
 }

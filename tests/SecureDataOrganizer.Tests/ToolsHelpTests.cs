@@ -1,17 +1,16 @@
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
-using static SecureDataOrganizer.Tests.ToolsSession;
 
 namespace SecureDataOrganizer.Tests
 {
-    [Collection("Tools")]
-    public class ToolsHelpTests
+    [Collection("Program")]
+    public class ToolsHelpTests : ToolsSession
     {
         [Fact]
         public void GettingStartedOpensAfterLogonWithoutRecordsAndLeadsToTheBackup()
         {
-            LogOnNewUser("pw");
+            LogOnNewUser();
             Assert.IsType<SidePanel_GettingStarted_UserControl>(ActiveView);
 
             ClickLink(Find<LinkLabel>(ActiveView, "llBackup"));
@@ -21,10 +20,9 @@ namespace SecureDataOrganizer.Tests
         [Fact]
         public void HelpShowsTheTextOfTheChosenTopic()
         {
-            LogOnNewUser("pw", "Bank");
+            LogOnNewUser("Bank");
             ClickMenu("mnuHelpSecureDataOrganizerHelp");
-            ComboBox topics = Find<ComboBox>(ActiveView, "cmbTopic");
-            topics.SelectedItem = "Backup and Restore";
+            Find<ComboBox>(ActiveView, "cmbTopic").SelectedItem = "Backup and Restore";
 
             Assert.Equal(SidePanel_Help_UserControl.HELP_BACKUP_AND_RESTORE, Find<TextBox>(ActiveView, "txtHelp").Text);
         }

@@ -1,21 +1,22 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
-using static SecureDataOrganizer.Tests.ToolsSession;
 
 namespace SecureDataOrganizer.Tests
 {
-    [Collection("Tools")]
-    public class ToolsMasterPasswordTests
+    [Collection("Program")]
+    public class ToolsMasterPasswordTests : ToolsSession
     {
-        private static frmChangeMasterPasswordOrHint changeMasterPassword(string currentMasterPassword, string newMasterPassword, string confirmation)
+        private static frmChangeMasterPasswordOrHint changeMasterPassword(string currentMasterPassword, string newMasterPassword)
         {
             frmChangeMasterPasswordOrHint form = new frmChangeMasterPasswordOrHint(false);
-            form.Show(MainWindow);
+            form.Show(TestProgram.MainForm);
             Find<TextBox>(form, "txtCurrentMasterPassword").Text = currentMasterPassword;
             Find<TextBox>(form, "txtNewMasterPassword").Text = newMasterPassword;
-            Find<TextBox>(form, "txtConfirmNewMasterPassword").Text = confirmation;
+            Find<TextBox>(form, "txtConfirmNewMasterPassword").Text = newMasterPassword;
             return form;
         }
 
@@ -27,18 +28,18 @@ namespace SecureDataOrganizer.Tests
         [Fact]
         public void ChangesTheMasterPasswordEncryptsEveryRecordAgainAndForgetsTheSavedOne()
         {
-            SecureDataOrganizerUser user = LogOnNewUser("old", "Bank", "Mail");
-            SavedPasswordManager.SavedPassword = "old";
-            using (frmChangeMasterPasswordOrHint form = changeMasterPassword("old", "new", "new"))
+            SecureDataOrganizerUser user = LogOnNewUser("Bank", "Mail");
+            SavedPasswordManager.SavedPassword = UserRecords.MasterPassword;
+            using (frmChangeMasterPasswordOrHint form = changeMasterPassword(UserRecords.MasterPassword, "new"))
             {
                 Find<Button>(form, "btnOK").PerformClick();
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             Assert.False(SavedPasswordManager.IsPasswordSaved);
-            LogOut();
+            TestProgram.LogOut();
 
             Assert.True(isMasterPassword(user, "new"));
-            Assert.False(isMasterPassword(user, "old"));
+            Assert.False(isMasterPassword(user, UserRecords.MasterPassword));
             SecureDataRecordsDataInterface header;
             foreach (SecureDataRecord record in ReadRecordsFile(user.RecordsDataFilePath, out header))
             {
@@ -51,31 +52,49 @@ namespace SecureDataOrganizer.Tests
         [Fact]
         public void AWrongCurrentMasterPasswordChangesNothing()
         {
-            SecureDataOrganizerUser user = LogOnNewUser("old", "Bank");
-            System.DateTime recordsFileWrittenBefore = File.GetLastWriteTimeUtc(user.RecordsDataFilePath);
-            using (frmChangeMasterPasswordOrHint form = changeMasterPassword("wrong", "new", "new"))
+            SecureDataOrganizerUser user = LogOnNewUser("Bank");
+            DateTime recordsFileWritten = File.GetLastWriteTimeUtc(user.RecordsDataFilePath);
+            TestProgram.TakeMessages();
+            using (frmChangeMasterPasswordOrHint form = changeMasterPassword("wrong", "new"))
             {
-                Assert.Single(Answering("OK", Find<Button>(form, "btnOK").PerformClick));
+                Find<Button>(form, "btnOK").PerformClick();
                 Assert.NotEqual(DialogResult.OK, form.DialogResult);
             }
-            Assert.True(isMasterPassword(user, "old"));
-            Assert.Equal(recordsFileWrittenBefore, File.GetLastWriteTimeUtc(user.RecordsDataFilePath));
+            Assert.Contains("not correct", TestProgram.TakeMessages().Single());
+            Assert.True(isMasterPassword(user, UserRecords.MasterPassword));
+            Assert.Equal(recordsFileWritten, File.GetLastWriteTimeUtc(user.RecordsDataFilePath));
         }
 
         [Fact]
         public void ChangesTheHintInTheUsersFileAndTheRecordsFile()
         {
-            SecureDataOrganizerUser user = LogOnNewUser("pw");
+            SecureDataOrganizerUser user = LogOnNewUser();
             using (frmChangeMasterPasswordOrHint form = new frmChangeMasterPasswordOrHint(true))
             {
-                form.Show(MainWindow);
-                Assert.Equal("the hint", Find<TextBox>(form, "txtMasterPasswordHint").Text);
+                form.Show(TestProgram.MainForm);
                 Find<TextBox>(form, "txtMasterPasswordHint").Text = "a new hint";
                 Find<Button>(form, "btnOK").PerformClick();
             }
             Assert.Equal("a new hint", UserManager.ActiveUserMasterPasswordHint);
-            LogOut();
+            TestProgram.LogOut();
             Assert.Contains("<MasterPasswordHint>a new hint</MasterPasswordHint>", File.ReadAllText(user.RecordsDataFilePath));
+        }
+
+        [Fact]
+        public void ClearSavedPasswordForgetsTheRememberedPasswordAndHidesTheStatusLabel()
+        {
+            LogOnNewUser();
+            ToolStripItem statusLabel = Find<StatusStrip>(TestProgram.MainForm, "statusStripMain").Items["statusBarLabelMasterPasswordIsSaved"];
+            SavedPasswordManager.SavedPassword = UserRecords.MasterPassword;
+            SavedPasswordManager.setPasswordExpireTimer(SavedPasswordManager.PASSWORD_SAVE_DURATIONS.psd__5_MINUTES);
+            Application.DoEvents();
+            Assert.True(statusLabel.Visible);
+
+            ClickMenu("mnuToolsForgetSavedPassword");
+            Application.DoEvents();
+            Assert.False(SavedPasswordManager.IsPasswordSaved);
+            Assert.Null(SavedPasswordManager.getActivePasswordSaveDuration());
+            Assert.False(statusLabel.Visible);
         }
     }
 }

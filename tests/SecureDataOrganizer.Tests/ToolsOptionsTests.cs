@@ -1,32 +1,33 @@
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
-using static SecureDataOrganizer.Tests.ToolsSession;
 
 namespace SecureDataOrganizer.Tests
 {
-    [Collection("Tools")]
-    public class ToolsOptionsTests
+    [Collection("Program")]
+    public class ToolsOptionsTests : ToolsSession
     {
         [Fact]
         public void KeepsTheOptionsForTheUserAndDeletesWithoutTheMasterPasswordWhenSoChosen()
         {
-            SecureDataOrganizerUser user = LogOnNewUser("pw", "Bank");
+            LogOnNewUser("Bank");
             using (frmOptions form = new frmOptions())
             {
-                form.Show(MainWindow);
+                form.Show(TestProgram.MainForm);
                 Find<CheckBox>(form, "chkRequireMasterPasswordToDeleteRecord").Checked = false;
                 Find<CheckBox>(form, "chkDoAutoFill").Checked = false;
                 Find<Button>(form, "btnOK").PerformClick();
             }
             Assert.False(RegistryManager.readRegistryKeyBoolForActiveUser(RegistryManager.KEY__REQUIREMASTERPASSWORDTODELETERECORD, true));
             Assert.False(RegistryManager.readRegistryKeyBoolForActiveUser(RegistryManager.KEY__DOAUTOSUBMIT, true));
+            TestProgram.TakeMessages();
 
-            MainWindow.lvSecureDataRecords.Items[0].Selected = true;
-            Assert.Equal(new[] { "Confirm Delete" }, Answering("OK", () => ClickMenu("mnuFileDelete")));
-            Assert.Empty(MainWindow.lvSecureDataRecords.Items);
+            TestProgram.MainForm.lvSecureDataRecords.Items[0].Selected = true;
+            ClickMenu("mnuFileDelete");
+            Assert.Contains("Are you sure you wish to delete", Assert.Single(TestProgram.TakeMessages()));
+            Assert.Empty(TestProgram.MainForm.lvSecureDataRecords.Items);
 
-            LogOnNewUser("pw");
+            LogOnNewUser();
             using (frmOptions form = new frmOptions())
             {
                 Assert.True(Find<CheckBox>(form, "chkRequireMasterPasswordToDeleteRecord").Checked);

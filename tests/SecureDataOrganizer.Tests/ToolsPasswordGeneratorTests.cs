@@ -2,17 +2,16 @@ using System.Linq;
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
-using static SecureDataOrganizer.Tests.ToolsSession;
 
 namespace SecureDataOrganizer.Tests
 {
-    [Collection("Tools")]
-    public class ToolsPasswordGeneratorTests
+    [Collection("Program")]
+    public class ToolsPasswordGeneratorTests : ToolsSession
     {
         [Fact]
         public void GeneratesByTheChosenOptionsCopiesThePasswordAndKeepsTheOptionsForTheUser()
         {
-            SecureDataOrganizerUser user = LogOnNewUser("pw");
+            SecureDataOrganizerUser user = LogOnNewUser();
             ClickMenu("mnuToolsPasswordGenerator");
             Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value = 20;
             Find<CheckBox>(ActiveView, "chkIncludeNumbers").Checked = false;
@@ -26,13 +25,12 @@ namespace SecureDataOrganizer.Tests
             Assert.Contains(password, c => PasswordStrengthScorer.SPECIAL_CHARACTERS.Contains(c));
             Assert.Equal(password, Clipboard.GetText());
 
-            LogOut();
-            MainWindow.handleUserLogin(user);
+            TestProgram.LogOn(user, UserRecords.MasterPassword);
             ClickMenu("mnuToolsPasswordGenerator");
             Assert.Equal(20, Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value);
             Assert.True(Find<CheckBox>(ActiveView, "chkIncludeSpecialCharacters").Checked);
 
-            LogOnNewUser("pw");
+            LogOnNewUser();
             ClickMenu("mnuToolsPasswordGenerator");
             Assert.Equal(RegistryManager.DEFAULT__PASSWORDGEN_PASSWORD_LENGTH, Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value);
         }
@@ -40,15 +38,17 @@ namespace SecureDataOrganizer.Tests
         [Fact]
         public void RefusesToGenerateWithoutAnyKindOfCharacter()
         {
-            LogOnNewUser("pw");
+            LogOnNewUser();
             ClickMenu("mnuToolsPasswordGenerator");
             foreach (string kind in new[] { "chkIncludeLowercase", "chkIncludeUppercase", "chkIncludeNumbers", "chkIncludeSpecialCharacters" })
             {
                 Find<CheckBox>(ActiveView, kind).Checked = false;
             }
             Clipboard.SetText("before");
+            TestProgram.TakeMessages();
 
-            Assert.Single(Answering("OK", Find<Button>(ActiveView, "btnGenerate").PerformClick));
+            Find<Button>(ActiveView, "btnGenerate").PerformClick();
+            Assert.Equal(new[] { "Please choose at least one kind of character for the password." }, TestProgram.TakeMessages());
             Assert.Equal(string.Empty, Find<TextBox>(ActiveView, "txtPassword").Text);
             Assert.Equal("before", Clipboard.GetText());
         }

@@ -1,70 +1,38 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
-using Xunit;
 
 namespace SecureDataOrganizer.Tests
 {
     /// <summary>
-    /// The main window as the program builds it (once per process), users made and logged on the
-    /// way the logon screen does it, and the clicks a user makes.
+    /// For the tools tests: users logged on with records, the open side panel, the clicks a user
+    /// makes on the main window, and records files read back. Each test ends logged out.
     /// </summary>
-    static class ToolsSession
+    public abstract class ToolsSession : IDisposable
     {
-        public static frmMain MainWindow
+        public void Dispose()
         {
-            get
-            {
-                if (GeneralUtilities.MainForm == null)
-                {
-                    Assert.NotNull(TestEnvironment.Home);
-                    new frmMain();
-                }
-                return GeneralUtilities.MainForm;
-            }
+            TestProgram.LogOut();
         }
 
-        public static Control ActiveView
+        internal static Control ActiveView
         {
             get { return (Control)SidePanelViewManager.getSidePanelViewManager().ActiveSidePanelView; }
         }
 
         /// <summary>
-        /// Logs out whoever is logged on, creates a user through the New User dialog, logs the
-        /// user on and adds the records, each with a user name and a password as secret data.
+        /// A new user, logged on through the logon screen, with records added as the program adds
+        /// them; each record holds "user of" and "password of" its name as secret data.
         /// </summary>
-        public static SecureDataOrganizerUser LogOnNewUser(string masterPassword, params string[] recordNames)
+        internal static SecureDataOrganizerUser LogOnNewUser(params string[] recordNames)
         {
-            frmMain mainWindow = MainWindow;
-            LogOut();
-            SecureDataOrganizerUser user;
-            using (frmNewUser newUserForm = new frmNewUser(out user))
-            {
-                newUserForm.Show();
-                // The dialog's fields have no control names, so they are reached by their field names.
-                Func<string, Control> field = name => (Control)typeof(frmNewUser).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(newUserForm);
-                field("txtDisplayName").Text = "User " + Guid.NewGuid().ToString("N").Substring(0, 6);
-                field("txtMasterPassword").Text = masterPassword;
-                field("txtConfirmMasterPassword").Text = masterPassword;
-                field("txtMasterPasswordHint").Text = "the hint";
-                ((Button)field("btnCreate")).PerformClick();
-            }
-            mainWindow.handleUserLogin(user);
+            SecureDataOrganizerUser user = TestProgram.LogOnNewUser("User " + Guid.NewGuid().ToString("N").Substring(0, 6), UserRecords.MasterPassword);
             foreach (string recordName in recordNames)
             {
-                SecureDataRecord record = new SecureDataRecord();
-                record.Name = recordName;
-                record.Description = string.Empty;
-                record.Type = SecureDataRecordTypeManager.RECORD_TYPES.rt__USERNAME_AND_PASSWORD;
-                EncryptionCompleteEventArgs encrypted = MasterPasswordManagementUtilities.doEncryptDecryptedDataItems(
-                    new List<byte[]> { bytes("user of " + recordName), bytes("password of " + recordName) }, bytes(masterPassword), true);
-                record.EncryptedDataItems = encrypted.EncryptedDataItems;
-                record.RandomSaltBytesUsedForKeyDerivation = encrypted.RandomSaltBytesUsedForKeyDerivation;
-                record.UpdateSearchIndexValue();
-                SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().addNewSecureDataRecord(record);
+                SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().addNewSecureDataRecord(
+                    UserRecords.NewRecord(recordName, "user of " + recordName, "password of " + recordName));
             }
             return user;
         }
@@ -72,7 +40,7 @@ namespace SecureDataOrganizer.Tests
         /// <summary>
         /// The logged-on user's record of that name.
         /// </summary>
-        public static SecureDataRecord Record(string name)
+        internal static SecureDataRecord Record(string name)
         {
             List<SecureDataRecord>.Enumerator recordEnumerator = SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().getAllSecureDataRecordsEnumerator();
             while (recordEnumerator.MoveNext())
@@ -85,25 +53,13 @@ namespace SecureDataOrganizer.Tests
             return null;
         }
 
-        public static void LogOut()
-        {
-            if (UserManager.ActiveUser != null)
-            {
-                ClickMenu("mnuFileLogout");
-            }
-        }
-
         /// <summary>
-        /// The records of the records file, read as Import reads a file; null when it is no valid
-        /// records file.
+        /// The records of a records file that is not open, read as Import reads one; the header
+        /// instance is closed by the caller.
         /// </summary>
-        public static List<SecureDataRecord> ReadRecordsFile(string recordsFile, out SecureDataRecordsDataInterface header)
+        internal static List<SecureDataRecord> ReadRecordsFile(string recordsFile, out SecureDataRecordsDataInterface header)
         {
             header = SecureDataRecordsDataInterface.getSpecialInstanceSecureDataRecordsDataInterfaceForImport(recordsFile);
-            if (header == null)
-            {
-                return null;
-            }
             List<SecureDataRecord> records = new List<SecureDataRecord>();
             int count;
             List<SecureDataRecord>.Enumerator recordEnumerator = header.getAllSecureDataRecordsEnumerator(out count);
@@ -117,9 +73,9 @@ namespace SecureDataOrganizer.Tests
         /// <summary>
         /// The record's secret data as text, or null when it does not decrypt under the password.
         /// </summary>
-        public static string Decrypt(SecureDataRecord record, string masterPassword)
+        internal static string Decrypt(SecureDataRecord record, string masterPassword)
         {
-            if (MasterPasswordManagementUtilities.doDecryptSecureDataRecord(record, bytes(masterPassword), true).Exception != null)
+            if (MasterPasswordManagementUtilities.doDecryptSecureDataRecord(record, StringBytesConversionManager.convertStringToByteArray(masterPassword), true).Exception != null)
             {
                 return null;
             }
@@ -128,19 +84,17 @@ namespace SecureDataOrganizer.Tests
             return secretData;
         }
 
-        public static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
         }
 
         /// <summary>
-        /// Clicks a menu item of the main window's menu bar, opening its menu first as the user
-        /// does.
+        /// Opens the menu of the main window's menu bar that holds the item, then clicks the item.
         /// </summary>
-        public static void ClickMenu(string itemName)
+        internal static void ClickMenu(string itemName)
         {
-            MenuStrip menuStrip = Find<MenuStrip>(MainWindow, "menuStrip1");
-            foreach (ToolStripMenuItem menu in menuStrip.Items)
+            foreach (ToolStripMenuItem menu in Find<MenuStrip>(TestProgram.MainForm, "menuStrip1").Items)
             {
                 ToolStripItem[] items = menu.DropDownItems.Find(itemName, true);
                 if (items.Length > 0)
@@ -157,74 +111,9 @@ namespace SecureDataOrganizer.Tests
         /// <summary>
         /// Mono's link labels ignore PerformClick, so the click is raised as a mouse click raises it.
         /// </summary>
-        public static void ClickLink(LinkLabel linkLabel)
+        internal static void ClickLink(LinkLabel linkLabel)
         {
-            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(linkLabel, new object[] { new LinkLabelLinkClickedEventArgs(linkLabel.Links[0], MouseButtons.Left) });
-        }
-
-        /// <summary>
-        /// Runs the action, answering every message box it shows with the named button and
-        /// closing any other dialog; returns the captions of the message boxes and the names of the
-        /// other dialogs.
-        /// </summary>
-        public static List<string> Answering(string buttonText, Action action)
-        {
-            List<string> dialogs = new List<string>();
-            using (Timer timer = new Timer())
-            {
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    foreach (Form form in new ArrayList(Application.OpenForms))
-                    {
-                        if (form.GetType().Name == "MessageBoxForm")
-                        {
-                            dialogs.Add(form.Text);
-                            foreach (Control control in form.Controls)
-                            {
-                                if (control is Button && control.Text.Replace("&", "") == buttonText)
-                                {
-                                    ((Button)control).PerformClick();
-                                }
-                            }
-                        }
-                        else if (form.Modal)
-                        {
-                            dialogs.Add(form.GetType().Name);
-                            form.Close();
-                        }
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return dialogs;
-        }
-
-        private static byte[] bytes(string text)
-        {
-            return StringBytesConversionManager.convertStringToByteArray(text);
-        }
-    }
-
-    /// <summary>
-    /// The tools tests share the one main window.
-    /// </summary>
-    [CollectionDefinition("Tools")]
-    public class ToolsCollection : ICollectionFixture<ToolsSessionEnd>
-    {
-    }
-
-    /// <summary>
-    /// At the end the last user is logged out, which stops the window pollers, and the saved
-    /// password's monitor thread is stopped, so that the test process can end.
-    /// </summary>
-    public class ToolsSessionEnd : IDisposable
-    {
-        public void Dispose()
-        {
-            ToolsSession.LogOut();
-            SavedPasswordManager.Close();
+            TestProgram.Invoke(linkLabel, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(linkLabel.Links[0], MouseButtons.Left));
         }
     }
 }

@@ -1,0 +1,30 @@
+using System.Windows.Forms;
+using SecureDataOrganizerApp;
+using Xunit;
+
+namespace SecureDataOrganizer.Tests
+{
+    [Collection("Program")]
+    public class ToolsHelpTests : ToolsSession
+    {
+        [Fact]
+        public void GettingStartedOpensAfterLogonWithoutRecordsAndLeadsToTheBackup()
+        {
+            LogOnNewUser();
+            Assert.IsType<SidePanel_GettingStarted_UserControl>(ActiveView);
+
+            ClickLink(Find<LinkLabel>(ActiveView, "llBackup"));
+            Assert.IsType<SidePanel_BackupAndRestore_UserControl>(ActiveView);
+        }
+
+        [Fact]
+        public void HelpShowsTheTextOfTheChosenTopic()
+        {
+            LogOnNewUser("Bank");
+            ClickMenu("mnuHelpSecureDataOrganizerHelp");
+            Find<ComboBox>(ActiveView, "cmbTopic").SelectedItem = "Backup and Restore";
+
+            Assert.Equal(SidePanel_Help_UserControl.HELP_BACKUP_AND_RESTORE, Find<TextBox>(ActiveView, "txtHelp").Text);
+        }
+    }
+}

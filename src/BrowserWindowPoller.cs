@@ -25,6 +25,7 @@ namespace SecureDataOrganizerApp
         }
 
         private bool m_requestStop = false;
+        private Thread m_pollerThread = null;
         private bool m_suppressEvents = false;
 
         public delegate void NewBrowserWindowEventHandler(object o, NewBrowserWindowEventArgs e);
@@ -51,6 +52,7 @@ namespace SecureDataOrganizerApp
             m_requestStop = false;
             Thread SecureDataOrganizerBrowserPollerThread = new Thread(new ThreadStart(this.Run));
             SecureDataOrganizerBrowserPollerThread.Name = "SecureDataOrganizerBrowserPollerThread";
+            m_pollerThread = SecureDataOrganizerBrowserPollerThread;
             SecureDataOrganizerBrowserPollerThread.Start();
         }
 
@@ -61,7 +63,8 @@ namespace SecureDataOrganizerApp
 
         private void Run()
         {
-            while (m_requestStop == false)
+            // A thread that a later Start replaced ends too, so a quick Stop and Start leaves one.
+            while (m_requestStop == false && m_pollerThread == Thread.CurrentThread)
             {
                 DoPollingLoop();
 

@@ -9,6 +9,7 @@ namespace SecureDataOrganizerApp
         private const int THREAD_POLLING_DELAY_MILLIS = 1000; // 1000 Milliseconds = 1 Second
 
         private bool m_requestStop = false;
+        private Thread m_pollerThread = null;
         private bool m_suppressEvents = false;
 
         public delegate void NewPasswordWindowHandler(object o, NewPasswordWindowEventArgs e);
@@ -36,6 +37,7 @@ namespace SecureDataOrganizerApp
             m_requestStop = false;
             Thread SecureDataOrganizerPasswordPollerThread = new Thread(new ThreadStart(this.Run));
             SecureDataOrganizerPasswordPollerThread.Name = "SecureDataOrganizerPasswordPollerThread";
+            m_pollerThread = SecureDataOrganizerPasswordPollerThread;
             SecureDataOrganizerPasswordPollerThread.Start();
         }
 
@@ -46,7 +48,8 @@ namespace SecureDataOrganizerApp
 
         private void Run()
         {
-            while (m_requestStop == false)
+            // A thread that a later Start replaced ends too, so a quick Stop and Start leaves one.
+            while (m_requestStop == false && m_pollerThread == Thread.CurrentThread)
             {
                 DoPollingLoop();
 

@@ -70,11 +70,11 @@ namespace SecureDataOrganizerApp
             // lvAssociations
             // 
             this.chRecord.Text = "Secure Data Record";
-            this.chRecord.Width = 150;
+            this.chRecord.Width = 140;
             this.chAssociation.Text = "Association";
-            this.chAssociation.Width = 240;
+            this.chAssociation.Width = 180;
             this.chAction.Text = "Action";
-            this.chAction.Width = 150;
+            this.chAction.Width = 235;
             this.lvAssociations.Columns.AddRange(new ColumnHeader[] { this.chRecord, this.chAssociation, this.chAction });
             this.lvAssociations.FullRowSelect = true;
             this.lvAssociations.HideSelection = false;
@@ -236,6 +236,7 @@ namespace SecureDataOrganizerApp
                 lblAssociations.Text = "Website and password window associations of \"" + secureDataRecord.Name + "\":";
                 m_records.Add(secureDataRecord);
                 lvAssociations.Columns.Remove(chRecord);
+                chAssociation.Width += chRecord.Width;
             }
             foreach (SecureDataRecord record in m_records)
             {

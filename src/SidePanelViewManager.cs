@@ -724,6 +724,9 @@ namespace SecureDataOrganizerApp
 
     private void handleSuccessfulRequestViewTransition(int enforcedMinimumWidth)
     {
+      // Shown before the splitter is set: Mono puts back the old distance when a collapsed panel
+      // is shown again.
+      m_mainForm.setDataPanelCollapsed(false);
       if (!m_hasSplitterBeenSet)
       {
         try
@@ -774,7 +777,6 @@ namespace SecureDataOrganizerApp
       // Set even when the saved position failed, so the saved position is applied only on the
       // first transition.
       m_hasSplitterBeenSet = true;
-      m_mainForm.setDataPanelCollapsed(false);
       m_mainForm.manuallyResizeSideViewToolStripButton();
 
       sideViewPanelShown();

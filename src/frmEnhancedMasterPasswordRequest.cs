@@ -249,6 +249,8 @@ namespace SecureDataOrganizerApp
             {
                 this.Opacity = 0.0;
                 timerFadeOut.Enabled = false;
+                // Accepting disables the form, and Mono ignores Close on a disabled form.
+                this.Enabled = true;
                 this.Close();
             }
             else

@@ -158,6 +158,8 @@ namespace SecureDataOrganizerApp
             // The stored value is cast straight to View. A value that matches no case below
             // changes nothing and leaves the current view in place.
             View v = (View)RegistryManager.readRegistryKeyIntForActiveUser("ListViewViewMode", 1);//1 = Detail
+            // Read before the view is set, since setting the view stores the grouping in effect.
+            GROUP_BY_TYPES groupByMode = (GROUP_BY_TYPES)RegistryManager.readRegistryKeyIntForActiveUser("ListViewGroupByMode", 1);
 
             if (v == View.Details)
             {
@@ -183,7 +185,6 @@ namespace SecureDataOrganizerApp
 
             // Stored values that match none of the three grouping modes leave the current grouping
             // unchanged.
-            GROUP_BY_TYPES groupByMode = (GROUP_BY_TYPES)RegistryManager.readRegistryKeyIntForActiveUser("ListViewGroupByMode", 1);
 
             if (groupByMode == GROUP_BY_TYPES.gbt__DO_NOT_GROUP)
             {

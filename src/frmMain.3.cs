@@ -696,6 +696,13 @@ namespace SecureDataOrganizerApp
                 // Gray out the username item
                 currentListItem.SubItems[1].ForeColor = Color.Gray;
 
+                // An item filled in while the list was in tile view has its texts in the tags
+                // already, and an empty date text.
+                if (currentListItem.SubItems[2].Text.Length == 0)
+                {
+                    continue;
+                }
+
                 // Store the existing values in tags
                 currentListItem.SubItems[2].Tag = currentListItem.SubItems[2].Text;
                 // Columns 2 and 3 are saved in the Tags so
@@ -921,6 +928,7 @@ namespace SecureDataOrganizerApp
             updateListviewGrouping(true);
 
             m_activeGroupByType = GROUP_BY_TYPES.gbt__DO_NOT_GROUP;
+            updateListViewRegistryItems();
 
             // Without grouping, the stored sort column arrow is shown again.
             setActiveColumnAndListviewHeaderIconBasedOnStoredSortInfo();
@@ -947,6 +955,7 @@ namespace SecureDataOrganizerApp
             updateListviewGrouping(true);
 
             m_activeGroupByType = GROUP_BY_TYPES.gbt__GROUP_BY_TYPE;
+            updateListViewRegistryItems();
 
             // While grouped, no column header shows a sort icon.
             GeneralUtilities.ClearAllListViewHeaderIcons(lvSecureDataRecords);
@@ -973,6 +982,7 @@ namespace SecureDataOrganizerApp
             updateListviewGrouping(true);
 
             m_activeGroupByType = GROUP_BY_TYPES.gbt__GROUP_BY_NAME;
+            updateListViewRegistryItems();
 
             // Same rule as grouping by type: no sort icon is shown while grouped.
             GeneralUtilities.ClearAllListViewHeaderIcons(lvSecureDataRecords);

@@ -87,6 +87,7 @@ namespace SecureDataOrganizer.Tests
     /// The record jobs as the main window starts them: the side panels, rename, delete, find and
     /// the list's views, each on a new user logged on through the logon screen.
     /// </summary>
+    [Collection("Program")]
     public class RecordsSidePanelsTests : IDisposable
     {
         const string MasterPassword = "records' secret";

@@ -348,6 +348,14 @@ namespace SecureDataOrganizerApp
             // The text box is reset before the toolbar visibility changes, because the click event
             // that normally resets it does not fire for programmatic changes.
             toolStripFind.Visible = isVisible;
+            if (!isVisible)
+            {
+                // Mono keeps the row of a hidden toolbar in its toolbar panel, so a toolbar below
+                // it is pushed out of sight; added again, the hidden toolbar takes no room.
+                Control toolStripFindPanel = toolStripFind.Parent;
+                toolStripFind.Parent = null;
+                toolStripFind.Parent = toolStripFindPanel;
+            }
 
             // Reset find now mode checkbox
             mnuFindNowSearchSecretData.Checked = false;

@@ -272,36 +272,6 @@ namespace SecureDataOrganizer.Tests
         }
 
         [Fact]
-        public void ViewBesideAPasswordWindowFillsItsUserNameAndPasswordIn()
-        {
-            TestProgram.LogOnNewUser("Pia", MasterPassword);
-            SecureDataRecord record = addRecord("Files", RECORD_TYPES.rt__USERNAME_AND_PASSWORD, "file server", "pia", "s3cret");
-            RegistryManager.writeRegistryKeyBoolForActiveUser("DoAutoSubmit", true);
-            // The browser stand-in's password dialog prints what it was given when its OK is clicked.
-            string standIn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "browser");
-            Process.Start("make", "-s -C " + standIn).WaitForExit();
-            ProcessStartInfo dialogStart = new ProcessStartInfo(Path.Combine(standIn, "browser-standin"), "password files.example");
-            dialogStart.UseShellExecute = false;
-            dialogStart.RedirectStandardOutput = true;
-            Process dialog = Process.Start(dialogStart);
-            PasswordWindowInfo window = null;
-            for (int i = 0; (i < 50) && (window == null); i++)
-            {
-                Thread.Sleep(100);
-                window = PasswordWindowPoller.buildPasswordWindowList().FirstOrDefault();
-            }
-
-            // As the associations open a record beside a password window that matches one.
-            typeof(AssociationsDataInterface).GetMethod("handlePopupWindowForPassword", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { window, record, "criterion" });
-            ISidePanel panel = (ISidePanel)TestProgram.Field(Application.OpenForms.OfType<SideViewPopupWindow>().Single(), "m_sidePanelView");
-            MasterPasswordRequests.Answer(MasterPassword);
-            click(panel, "btnShowHideSecretData_Click");
-
-            Assert.True(dialog.WaitForExit(5000));
-            Assert.Equal("user name: pia\npassword: s3cret\n", dialog.StandardOutput.ReadToEnd());
-        }
-
-        [Fact]
         public void PrintingStampsThePrintedDateAndTheSecretDataNeedsTheMasterPassword()
         {
             TestProgram.LogOnNewUser("Jo", MasterPassword);

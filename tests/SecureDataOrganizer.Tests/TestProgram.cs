@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
@@ -16,6 +18,7 @@ namespace SecureDataOrganizer.Tests
         const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         static frmMain m_mainForm;
+        static bool m_isBrowserStandInBuilt;
 
         /// <summary>
         /// The texts of the message boxes answered since the last call to TakeMessages.
@@ -92,6 +95,24 @@ namespace SecureDataOrganizer.Tests
             List<string> messages = new List<string>(m_messages);
             m_messages.Clear();
             return messages;
+        }
+
+        /// <summary>
+        /// Starts the browser stand-in (stubs/browser), built on first use, with its output
+        /// redirected.
+        /// </summary>
+        public static Process StartBrowserStandIn(params string[] arguments)
+        {
+            string standIn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "browser");
+            if (!m_isBrowserStandInBuilt)
+            {
+                Process.Start("make", "-s -C " + standIn).WaitForExit();
+                m_isBrowserStandInBuilt = true;
+            }
+            ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(standIn, "browser-standin"), string.Join(" ", Array.ConvertAll(arguments, a => "\"" + a + "\"")));
+            startInfo.UseShellExecute = false;
+            startInfo.RedirectStandardOutput = true;
+            return Process.Start(startInfo);
         }
 
         public static object Field(object target, string name)

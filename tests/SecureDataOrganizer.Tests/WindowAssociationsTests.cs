@@ -16,8 +16,6 @@ namespace SecureDataOrganizer.Tests
     [Collection("Program")]
     public class WindowAssociationsTests : ToolsSession
     {
-        static readonly string BrowserStandIn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "browser", "browser-standin");
-
         static AssociationsDataInterface Associations
         {
             get { return AssociationsDataInterface.GetAssociationsDataInterface(); }
@@ -40,15 +38,6 @@ namespace SecureDataOrganizer.Tests
         static List<SideViewPopupWindow> Popups()
         {
             return Application.OpenForms.OfType<SideViewPopupWindow>().Where(popup => popup.Visible).ToList();
-        }
-
-        static Process StartBrowserStandIn(params string[] arguments)
-        {
-            Assert.True(File.Exists(BrowserStandIn), "build the browser stand-in first: make -C stubs/browser");
-            ProcessStartInfo startInfo = new ProcessStartInfo(BrowserStandIn, string.Join(" ", arguments.Select(a => "\"" + a + "\"")));
-            startInfo.UseShellExecute = false;
-            startInfo.RedirectStandardOutput = true;
-            return Process.Start(startInfo);
         }
 
         static void Stop(Process process)
@@ -154,13 +143,13 @@ namespace SecureDataOrganizer.Tests
         {
             LogOnNewUser("Bank");
             AddWebsiteAssociation(Record("Bank"), 2, "mybank.example");
-            Process other = StartBrowserStandIn("page", "News", "https://news.example/");
+            Process other = TestProgram.StartBrowserStandIn("page", "News", "https://news.example/");
             Process bank = null;
             string errors = ErrorsWrittenBy(delegate
             {
                 Assert.False(PumpUntil(() => Popups().Count > 0, 2500));
 
-                bank = StartBrowserStandIn("page", "My Bank - Sign In", "https://www.mybank.example/login");
+                bank = TestProgram.StartBrowserStandIn("page", "My Bank - Sign In", "https://www.mybank.example/login");
                 Assert.True(PumpUntil(() => Popups().Count > 0, 5000));
                 SideViewPopupWindow popup = Popups().Single();
                 BrowserWindowInfo page = BrowserWindowPoller.GetBrowserWindowInfoFromHandleAndType((IntPtr)TestProgram.Field(popup, "m_targetWindowHandle"), BrowserWindowPoller.BROWSER_TYPES.bt__INTERNET_EXPLORER);
@@ -185,7 +174,7 @@ namespace SecureDataOrganizer.Tests
             }
             // Auto Submit as ticked on an earlier master password request, which remembers it.
             RegistryManager.writeRegistryKeyBoolForActiveUser(RegistryManager.KEY__DOAUTOSUBMIT, true);
-            Process dialog = StartBrowserStandIn("password", "files.example");
+            Process dialog = TestProgram.StartBrowserStandIn("password", "files.example");
             string errors = ErrorsWrittenBy(delegate
             {
                 Assert.True(PumpUntil(() => Popups().Count > 0, 5000));

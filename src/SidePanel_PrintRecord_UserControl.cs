@@ -162,6 +162,13 @@ namespace SecureDataOrganizerApp
         private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             RectangleF area = e.MarginBounds;
+            if (!printDocument.PrintController.IsPreview)
+            {
+                // Mono lays out a printer's text in points whatever the page unit, so a print is
+                // drawn in points, its margins (hundredths of an inch) converted.
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                area = new RectangleF(area.X * 0.72f, area.Y * 0.72f, area.Width * 0.72f, area.Height * 0.72f);
+            }
             if (m_isFirstPage)
             {
                 e.Graphics.DrawString(m_secureDataRecord.Name, m_titleFont, Brushes.Black, area);

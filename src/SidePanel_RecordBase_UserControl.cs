@@ -200,7 +200,7 @@ namespace SecureDataOrganizerApp
         private void layoutStack()
         {
             int top = MARGIN + this.AutoScrollPosition.Y;
-            int width = Math.Max(this.ClientSize.Width, MINIMUM_WIDTH) - 2 * MARGIN;
+            int width = this.ClientSize.Width - 2 * MARGIN;
             foreach (Control control in m_stackedControls)
             {
                 control.Location = new Point(MARGIN + this.AutoScrollPosition.X, top);

@@ -110,6 +110,8 @@ namespace SecureDataOrganizerApp
             }
 
             showRecord();
+            // Saved with the other date stamps when the data file is next written or closed.
+            SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().updateSecureDataRecordDatePropertyToNow(m_secureDataRecord, SecureDataRecordsDataInterface.DATE_PROPERTY_TYPES.dpt__ACCESSEDON);
         }
 
         public SecureDataRecord getSecureDataRecord()

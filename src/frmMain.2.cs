@@ -220,6 +220,12 @@ namespace SecureDataOrganizerApp
                 InitializeComponent();
                 lvSecureDataRecords.Font = SystemFonts.IconTitleFont;
                 this.Font = SystemFonts.IconTitleFont;
+                // The menu bar's captions have fixed widths made for the designer's font; they are
+                // sized to the system font instead, so that they show whole.
+                foreach (ToolStripItem menuBarItem in menuStrip1.Items)
+                {
+                    menuBarItem.AutoSize = true;
+                }
 
                 // The handle is created up front so the form has a window handle before the later
                 // setup and any calls that post to it.
@@ -576,11 +582,12 @@ namespace SecureDataOrganizerApp
 
             this.UpdateSecureDataRecordsListViewCaption();
 
-            RestoreToolbarAndStatusBarSettingsForActiveUser();
             restoreListviewColumnSizes();
 
             toolStripContainer1.Enabled = true;
             toolStripContainer1.Visible = true;
+            // Restored once the container is shown: under Mono, a hidden find toolbar gives up its row only there.
+            RestoreToolbarAndStatusBarSettingsForActiveUser();
             menuStrip1.Visible = true;
             toolStripSideView.Enabled = true;
             tbSidePanelView.Enabled = true;

@@ -634,6 +634,10 @@ namespace SecureDataOrganizerApp
 				if (lvi.Tag == secureDataRecordThatWasDeleted) {
 					SoundManager.PlaySound(SoundManager.SDM_SOUNDS.ls__DELETE1);
 					lvSecureDataRecords.Items.Remove(lvi);
+					// A search in effect is run again over its stored items, so the record leaves them too.
+					if (m_listViewItemsSearchStorage != null) {
+						m_listViewItemsSearchStorage.Remove(lvi);
+					}
 					liaRemoved = true;
 					break;
 				}

@@ -248,7 +248,16 @@ namespace SecureDataOrganizerApp
         private void LaunchGetNewVersionWebpage()
         {
             // The version string is encoded so it travels safely as a query parameter.
-            Process.Start("http://www.updates.example/securedataorganizer/updateversion.asp?currentver=" + GeneralUtilities.EncodeParameterString(GeneralUtilities.GetSecureDataOrganizerVersionString()));
+            string getNewVersionWebpage = "http://www.updates.example/securedataorganizer/updateversion.asp?currentver=" + GeneralUtilities.EncodeParameterString(GeneralUtilities.GetSecureDataOrganizerVersionString());
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono on Linux cannot start a web address itself; the desktop's opener opens it.
+                Process.Start("xdg-open", getNewVersionWebpage);
+            }
+            else
+            {
+                Process.Start(getNewVersionWebpage);
+            }
         }
 
         #region Feedback event handlers

@@ -356,6 +356,23 @@ namespace SecureDataOrganizer.Tests
         }
 
         [Fact]
+        public void RecordDeletedFromSearchResultsLeavesThemAndStaysGoneAfterClear()
+        {
+            TestProgram.LogOnNewUser("Noa", MasterPassword);
+            addRecord("Bank", RECORD_TYPES.rt__GENERALTEXT, "bank notes", "a");
+            SecureDataRecord gate = addRecord("Gate", RECORD_TYPES.rt__CODEORCOMBINATION, "gate keypad", "1234");
+            Assert.Equal(new[] { "Gate" }, find("keypad", false));
+            select(gate);
+
+            MasterPasswordRequests.Answer(MasterPassword);
+            click(TestProgram.MainForm, "mnuFileDelete_Click");
+            Assert.Empty(recordList.Items);
+
+            click(TestProgram.MainForm, "tbClearSearch_Click");
+            Assert.Equal(new[] { "Bank" }, recordList.Items.Cast<ListViewItem>().Select(item => item.Text));
+        }
+
+        [Fact]
         public void ListViewStyleGroupingAndSortAreRestoredAtTheNextLogon()
         {
             SecureDataOrganizerUser user = TestProgram.LogOnNewUser("Ned", MasterPassword);

@@ -31,20 +31,6 @@ namespace SecureDataOrganizerApp
 
 		private static bool m_isMainFormWindowLocked = false;
 
-		/// <summary>
-		/// The forms' resources name the reader assembly System.Resources.Extensions in an older
-		/// version than the one beside the exe. The exe's config redirects it; a host program
-		/// without that redirect finds it here.
-		/// </summary>
-		static GeneralUtilities ( )
-		{
-			AppDomain.CurrentDomain.AssemblyResolve += delegate ( object sender, ResolveEventArgs args )
-			{
-				string assemblyPath = Path.Combine ( Path.GetDirectoryName ( Assembly.GetExecutingAssembly ( ).Location ), new AssemblyName ( args.Name ).Name + ".dll" );
-				return File.Exists ( assemblyPath ) ? Assembly.LoadFrom ( assemblyPath ) : null;
-			};
-		}	//end of GeneralUtilities
-
 		#region Properties
 		public static frmMain MainForm { get; set; }
 

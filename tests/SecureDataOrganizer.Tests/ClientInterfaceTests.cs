@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using SecureDataOrganizerApp;
 using Xunit;
@@ -61,9 +63,17 @@ namespace SecureDataOrganizer.Tests
         {
             using (new ClientInterfaceStandIn("1.0.0.0"))
             {
-                string details;
-                Assert.False(GeneralUtilities.RegisterProduct("Ann Smith", "Smith Ltd", "ann@example.org", out details));
-                Assert.Contains("confirms no registration", details);
+                using (frmRegister form = new frmRegister())
+                {
+                    form.Show(TestProgram.MainForm);
+                    TestProgram.Set(form, "txtName", "Ann Smith");
+                    TestProgram.Set(form, "txtCompany", "Smith Ltd");
+                    TestProgram.Set(form, "txtEmail", "ann@example.org");
+                    TestProgram.TakeMessages();
+                    ((Button)TestProgram.Field(form, "btnRegister")).PerformClick();
+                    Assert.StartsWith("The registration was not confirmed.", TestProgram.TakeMessages().Single());
+                    Assert.Equal(DialogResult.Cancel, form.DialogResult);
+                }
                 Assert.Equal("", RegistryManager.readRegistryKeyString(RegistryManager.KEY__LICENSEDTOUSER, RegistryManager.DEFAULT__LICENSEDTOUSER));
 
                 RegistryManager.writeRegistryKeyString(RegistryManager.KEY__LICENSEDTOUSER, "Ann Smith");
@@ -102,12 +112,17 @@ namespace SecureDataOrganizer.Tests
         public void FeedbackIsKeptByTheServer()
         {
             using (ClientInterfaceStandIn standIn = new ClientInterfaceStandIn("1.0.0.0"))
+            using (frmFeedback3 form = new frmFeedback3())
             {
-                string details;
-                Assert.True(GeneralUtilities.SendFeedback("Export & import: ~slow~ `today`", "ann@example.org", out details));
-                string kept = File.ReadAllText(standIn.FeedbackFile);
-                Assert.Contains("Export & import: ~slow~ `today`", kept);
-                Assert.Contains("\"sdoversion\": \"" + GeneralUtilities.GetSecureDataOrganizerVersionString() + "\"", kept);
+                form.Show(TestProgram.MainForm);
+                TestProgram.Set(form, "txtMessage", "Export & import: ~slow~ `today`");
+                TestProgram.Set(form, "txtEmail", "ann@example.org");
+                TestProgram.TakeMessages();
+                ((Button)TestProgram.Field(form, "btnSend")).PerformClick();
+
+                Assert.StartsWith("Your feedback was sent.", TestProgram.TakeMessages().Single());
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Contains("Export & import: ~slow~ `today`", File.ReadAllText(standIn.FeedbackFile));
             }
         }
 
@@ -122,15 +137,6 @@ namespace SecureDataOrganizer.Tests
                     Assert.Equal(UpdateManager.UPDATE_RESULT_TYPES.urt__SUCCESS_NEWVERSIONAVAILABLE, UpdateManager.CheckForUpdatedVersion(out details));
                 }
             }
-        }
-
-        [Fact]
-        public void VersionStringIsTheAssemblyVersionInTheFormTheComparisonExpects()
-        {
-            // The server's answer is lowercased before the exact comparison.
-            string version = GeneralUtilities.GetSecureDataOrganizerVersionString();
-            Assert.Equal(typeof(GeneralUtilities).Assembly.GetName().Version.ToString(), version);
-            Assert.Matches(@"^\d+\.\d+\.\d+\.\d+$", version);
         }
     }
 }

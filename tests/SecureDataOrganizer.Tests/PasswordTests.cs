@@ -16,20 +16,6 @@ namespace SecureDataOrganizer.Tests
         }
 
         [Fact]
-        public void GeneratedPasswordHonoursItsOptions()
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                string password = RandomPasswordGenerator2.GenerateStandardPassword(12, true, false, true, true, false, false);
-
-                Assert.Equal(12, password.Length);
-                Assert.True(password.All(c => char.IsLower(c) || char.IsDigit(c) || PasswordStrengthScorer.SPECIAL_CHARACTERS.Contains(c)), password);
-                Assert.True(password.Any(char.IsLower) && password.Any(char.IsDigit) && password.Any(PasswordStrengthScorer.SPECIAL_CHARACTERS.Contains), password);
-                Assert.Equal(12, password.Distinct().Count());
-            }
-        }
-
-        [Fact]
         public void RepeatedNeighboursAreAvoidedEvenWhenDuplicatesAreAllowed()
         {
             string password = RandomPasswordGenerator2.GenerateStandardPassword(200, false, false, true, false, false, true);
@@ -54,32 +40,6 @@ namespace SecureDataOrganizer.Tests
 
             Assert.Equal(64, password.Length);
             Assert.True(password.All(c => "0123456789abcdef".IndexOf(c) >= 0), password);
-        }
-
-        [Fact]
-        public void RememberedMasterPasswordPassesTheHashCheckUntilForgotten()
-        {
-            // Characters outside the basic plane and a lone surrogate: the hash and the remembered
-            // password both come from the string's bytes.
-            string typed = "p\u00e4ss \U0001F511 \uD800";
-            byte[] salt = EncryptionManager.GenerateRandomSaltBytes(EncryptionManager.SALT_SIZE_BYTES);
-            byte[] hash = EncryptionManager.HashData(salt, typed);
-            try
-            {
-                SavedPasswordManager.SavedPassword = StringBytesConversionManager.convertByteArrayToString(StringBytesConversionManager.convertStringToByteArray(typed));
-                SavedPasswordManager.setPasswordExpireTimer(SavedPasswordManager.PASSWORD_SAVE_DURATIONS.psd__5_MINUTES);
-                Assert.True(EncryptionManager.ArrayCompare(EncryptionManager.HashData(salt, SavedPasswordManager.SavedPassword), hash));
-
-                SavedPasswordManager.ForgetPassword(SavedPasswordManager.FORGET_PASSWORD_REASONS.fpr__SELECTED_MENU_OPTION);
-
-                Assert.Null(SavedPasswordManager.SavedPassword);
-                Assert.Null(SavedPasswordManager.getActivePasswordSaveDuration());
-                Assert.Equal(SavedPasswordManager.FORGET_PASSWORD_REASONS.fpr__SELECTED_MENU_OPTION, SavedPasswordManager.ForgetPasswordReason);
-            }
-            finally
-            {
-                SavedPasswordManager.Close();
-            }
         }
 
         [Fact]

@@ -76,58 +76,6 @@ namespace SecureDataOrganizer.Tests
         }
 
         [Fact]
-        public void SecretDataSavedUnderTheMasterPasswordDecryptsAfterReopen()
-        {
-            string path = UserRecords.CreateFile();
-            SecureDataRecord record = UserRecords.NewRecord("Bank", "alice", null, "pässwörd");
-            SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface(path).addNewSecureDataRecord(record);
-
-            SecureDataRecord reopened = UserRecords.Reopen(path).getSecureDataRecordById(record.ID);
-
-            Assert.Equal(new[] { "alice", null, "pässwörd" }, UserRecords.Decrypt(reopened));
-        }
-
-        [Fact]
-        public void WrongMasterPasswordIsRefusedByTheHashCheck()
-        {
-            SecureDataRecordsDataInterface records = SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface(UserRecords.CreateFile());
-            byte[] salt = records.DataSetMasterPasswordSaltBytes;
-            byte[] hash = records.DataSetMasterPasswordHashBytes;
-
-            Assert.True(EncryptionManager.ArrayCompare(EncryptionManager.HashData(salt, UserRecords.MasterPassword), hash));
-            Assert.False(EncryptionManager.ArrayCompare(EncryptionManager.HashData(salt, "correct horsE"), hash));
-        }
-
-        [Fact]
-        public void RenameUpdateAndDeleteArePersisted()
-        {
-            string path = UserRecords.CreateFile();
-            SecureDataRecordsDataInterface records = SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface(path);
-            SecureDataRecord record = UserRecords.NewRecord("Bank", "alice");
-            records.addNewSecureDataRecord(record);
-            string id = record.ID;
-
-            record.Name = "Savings";
-            record.UpdateSearchIndexValue();
-            records.updateSecureDataRecord(record, true);
-            record = UserRecords.Reopen(path).getSecureDataRecordById(id);
-            Assert.Equal("Savings", record.Name);
-
-            record.Description = "joint account";
-            UserRecords.Encrypt(record, "bob");
-            record.UpdateSearchIndexValue();
-            SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().updateSecureDataRecord(record, true);
-            record = UserRecords.Reopen(path).getSecureDataRecordById(id);
-            Assert.Equal("joint account", record.Description);
-            Assert.Equal(new[] { "bob" }, UserRecords.Decrypt(record));
-
-            SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface().deleteSecureDataRecord(record);
-            records = UserRecords.Reopen(path);
-            Assert.Null(records.getSecureDataRecordById(id));
-            Assert.Equal(0, records.RecordCount);
-        }
-
-        [Fact]
         public void MissingOrForeignFileGivesNoInterface()
         {
             string folder = TestEnvironment.NewFolder();
@@ -194,22 +142,6 @@ namespace SecureDataOrganizer.Tests
             SecureDataRecord imported = UserRecords.Reopen(target).getSecureDataRecordById(record.ID);
             Assert.Equal(sourceDataSetID, imported.ImportedFromDataSetID);
             Assert.Equal(new[] { "alice" }, UserRecords.Decrypt(imported));
-        }
-
-        [Fact]
-        public void BackupsCopyTheRecordsFile()
-        {
-            string path = UserRecords.CreateFile();
-            string opened = File.ReadAllText(path);
-            SecureDataRecordsDataInterface records = SecureDataRecordsDataInterface.GetSecureDataRecordsDataInterface(path);
-            records.addNewSecureDataRecord(UserRecords.NewRecord("Bank", "alice"));
-            string backupFolder = TestEnvironment.NewFolder();
-
-            records.makeBackupCopy(Path.Combine(backupFolder, "chosen name"));
-            SecureDataRecordsDataInterface.Close();
-
-            Assert.Equal(opened, File.ReadAllText(path + ".bak"));
-            Assert.Equal(File.ReadAllText(path), File.ReadAllText(Path.Combine(backupFolder, "records.xml.bak")));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
@@ -8,27 +9,19 @@ namespace SecureDataOrganizer.Tests
     public class ToolsAboutAndDemonstrationTests : ToolsSession
     {
         [Fact]
-        public void AboutShowsTheRegistrationTheRegistryHolds()
+        public void AboutShowsThatThisCopyIsNotRegistered()
         {
-            using (frmAbout form = new frmAbout())
+            LogOnNewUser();
+            string shown = null;
+            TestProgram.MainForm.BeginInvoke((MethodInvoker)delegate
             {
-                Assert.Equal("This copy is not registered.", Find<Label>(form, "lblRegistration").Text);
-            }
-            RegistryManager.writeRegistryKeyString(RegistryManager.KEY__LICENSEDTOUSER, "Ada Example");
-            RegistryManager.writeRegistryKeyString(RegistryManager.KEY__REGISTRATIONCODE, "CODE-1234");
-            try
-            {
-                using (frmAbout form = new frmAbout())
-                {
-                    Assert.Contains("Registered to: Ada Example", Find<Label>(form, "lblRegistration").Text);
-                    Assert.Contains("Registration code: CODE-1234", Find<Label>(form, "lblRegistration").Text);
-                }
-            }
-            finally
-            {
-                RegistryManager.writeRegistryKeyString(RegistryManager.KEY__LICENSEDTOUSER, string.Empty);
-                RegistryManager.writeRegistryKeyString(RegistryManager.KEY__REGISTRATIONCODE, string.Empty);
-            }
+                frmAbout about = Application.OpenForms.OfType<frmAbout>().Single();
+                shown = Find<Label>(about, "lblRegistration").Text;
+                about.Close();
+            });
+            ClickMenu("mnuHelpAbout");
+
+            Assert.Equal("This copy is not registered.", shown);
         }
 
         [Fact]

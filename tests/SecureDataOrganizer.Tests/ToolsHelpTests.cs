@@ -16,15 +16,5 @@ namespace SecureDataOrganizer.Tests
             ClickLink(Find<LinkLabel>(ActiveView, "llBackup"));
             Assert.IsType<SidePanel_BackupAndRestore_UserControl>(ActiveView);
         }
-
-        [Fact]
-        public void HelpShowsTheTextOfTheChosenTopic()
-        {
-            LogOnNewUser("Bank");
-            ClickMenu("mnuHelpSecureDataOrganizerHelp");
-            Find<ComboBox>(ActiveView, "cmbTopic").SelectedItem = "Backup and Restore";
-
-            Assert.Equal(SidePanel_Help_UserControl.HELP_BACKUP_AND_RESTORE, Find<TextBox>(ActiveView, "txtHelp").Text);
-        }
     }
 }

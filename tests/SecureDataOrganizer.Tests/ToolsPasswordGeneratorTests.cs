@@ -13,21 +13,21 @@ namespace SecureDataOrganizer.Tests
         {
             SecureDataOrganizerUser user = LogOnNewUser();
             ClickMenu("mnuToolsPasswordGenerator");
-            Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value = 20;
+            Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value = 40;
             Find<CheckBox>(ActiveView, "chkIncludeNumbers").Checked = false;
             Find<CheckBox>(ActiveView, "chkIncludeSpecialCharacters").Checked = true;
-            Find<CheckBox>(ActiveView, "chkAllowDuplicateCharacters").Checked = true;
             Find<Button>(ActiveView, "btnGenerate").PerformClick();
 
             string password = Find<TextBox>(ActiveView, "txtPassword").Text;
-            Assert.Equal(20, password.Length);
+            Assert.Equal(40, password.Length);
+            Assert.Equal(40, password.Distinct().Count());
             Assert.DoesNotContain(password, char.IsDigit);
             Assert.Contains(password, c => PasswordStrengthScorer.SPECIAL_CHARACTERS.Contains(c));
             Assert.Equal(password, Clipboard.GetText());
 
             TestProgram.LogOn(user, UserRecords.MasterPassword);
             ClickMenu("mnuToolsPasswordGenerator");
-            Assert.Equal(20, Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value);
+            Assert.Equal(40, Find<NumericUpDown>(ActiveView, "nudPasswordLength").Value);
             Assert.True(Find<CheckBox>(ActiveView, "chkIncludeSpecialCharacters").Checked);
 
             LogOnNewUser();

@@ -1,6 +1,7 @@
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using SecureDataOrganizerApp;
 using Xunit;
 
@@ -11,43 +12,26 @@ namespace SecureDataOrganizer.Tests
     /// process).
     /// </summary>
     [Collection("Program")]
-    public class UsersTests
+    public class UsersTests : ToolsSession
     {
         static readonly string s_usersFile = Path.Combine(TestEnvironment.Home, ".config", "Secure Data Organizer", "SecureDataOrganizerUsers.xml");
-
-        static SecureDataOrganizerUser addUser(string displayName)
-        {
-            byte[] salt = EncryptionManager.GenerateRandomSaltBytes(EncryptionManager.SALT_SIZE_BYTES);
-            SecureDataOrganizerUser user = new SecureDataOrganizerUser();
-            user.DisplayName = displayName;
-            user.RecordsDataFilePath = "records.xml";
-            user.AssociationsDataFilePath = "associations.xml";
-            user.MasterPasswordSaltBytes = salt;
-            user.MasterPasswordHashBytes = EncryptionManager.HashData(salt, UserRecords.MasterPassword);
-            user.MasterPasswordHint = "";
-            UserManager.addNewSecureDataOrganizerUser(user, GeneralUtilities.generateRandomGuid().ToString("D"));
-            return user;
-        }
-
-        /// <summary>
-        /// Makes the user the only default user, as the users window does.
-        /// </summary>
-        static void setAsDefault(SecureDataOrganizerUser user)
-        {
-            UserManager.setAllUsersAsNOTDefaultUsersExceptOne(user);
-            user.IsDefault = true;
-            UserManager.updateSecureDataOrganizerUser(user);
-        }
 
         [Fact]
         public void UsersAddedAndMadeDefaultAreSavedInTheUsersFile()
         {
-            Assert.NotNull(TestProgram.MainForm);
+            SecureDataOrganizerUser first = TestProgram.LogOnNewUser("First", UserRecords.MasterPassword);
+            SecureDataOrganizerUser second = TestProgram.LogOnNewUser("Second", UserRecords.MasterPassword);
             Assert.True(File.Exists(s_usersFile));
-            SecureDataOrganizerUser first = addUser("First");
-            SecureDataOrganizerUser second = addUser("Second");
-            setAsDefault(first);
-            setAsDefault(second);
+            using (frmUsers form = new frmUsers())
+            {
+                form.Show(TestProgram.MainForm);
+                foreach (SecureDataOrganizerUser user in new[] { first, second })
+                {
+                    Find<ListView>(form, "lvUsers").Items.Cast<ListViewItem>().Single(item => item.Tag == user).Selected = true;
+                    ClickLink(Find<LinkLabel>(form, "llSetAsDefaultUser"));
+                }
+                form.Close();
+            }
             Assert.Same(second, UserManager.getDefaultUser());
 
             // The users file stays locked while the program runs; its backup copy shows what was saved.

@@ -32,16 +32,9 @@ namespace SecureDataOrganizerApp
 		/// </summary>
 		public static List<IntPtr> findWindowHwndByClassRecursiveAllChildWindows ( IntPtr parentHandle, string className )
 		{
-			List<IntPtr> hwnds = new List<IntPtr> ( );
-			NativeMethods.EnumChildWindows ( parentHandle, delegate ( IntPtr hwnd, IntPtr lParam )
-			{
-				if ( className.Equals ( getClassName ( hwnd ) ) )
-				{
-					hwnds.Add ( hwnd );
-				}
-				return true;
-			}, IntPtr.Zero );
-			return hwnds;
+			ChildWindowSearch search = new ChildWindowSearch ( className );
+			NativeMethods.EnumChildWindows ( parentHandle, new NativeMethods.EnumWindowsProc ( search.addWindowOfClass ), IntPtr.Zero );
+			return search.Hwnds;
 		}	//end of findWindowHwndByClassRecursiveAllChildWindows
 
 		public static string getWindowText ( IntPtr hwnd )
@@ -93,19 +86,11 @@ namespace SecureDataOrganizerApp
 				{
 					continue;
 				}
-				IntPtr ipcHandle = IntPtr.Zero;
-				NativeMethods.EnumChildWindows ( topLevelHandle, delegate ( IntPtr hwnd, IntPtr lParam )
+				ChildWindowSearch search = new ChildWindowSearch ( IPCManagerUserControl.TEXT_IDENTIFIER );
+				NativeMethods.EnumChildWindows ( topLevelHandle, new NativeMethods.EnumWindowsProc ( search.addFirstWindowWithText ), IntPtr.Zero );
+				if ( search.Hwnds.Count > 0 )
 				{
-					if ( IPCManagerUserControl.TEXT_IDENTIFIER.Equals ( getWindowText ( hwnd ) ) )
-					{
-						ipcHandle = hwnd;
-						return false;
-					}
-					return true;
-				}, IntPtr.Zero );
-				if ( ipcHandle != IntPtr.Zero )
-				{
-					return ipcHandle;
+					return search.Hwnds[0];
 				}
 			}
 			return IntPtr.Zero;
@@ -117,5 +102,50 @@ namespace SecureDataOrganizerApp
 			NativeMethods.GetClassName ( hwnd, className, className.Capacity );
 			return className.ToString ( );
 		}	//end of getClassName
+
+		/// <summary>
+		/// One walk of EnumChildWindows: the class name or window text sought, and the windows
+		/// found.
+		/// </summary>
+		private class ChildWindowSearch
+		{
+			private readonly string m_soughtText;
+			private readonly List<IntPtr> m_hwnds = new List<IntPtr> ( );
+
+			public ChildWindowSearch ( string soughtText )
+			{
+				m_soughtText = soughtText;
+			}	//end of ChildWindowSearch
+
+			public List<IntPtr> Hwnds
+			{
+				get { return m_hwnds; }
+			}
+
+			/// <summary>
+			/// Keeps every window of the sought class.
+			/// </summary>
+			public bool addWindowOfClass ( IntPtr hwnd, IntPtr lParam )
+			{
+				if ( m_soughtText.Equals ( getClassName ( hwnd ) ) )
+				{
+					m_hwnds.Add ( hwnd );
+				}
+				return true;
+			}	//end of addWindowOfClass
+
+			/// <summary>
+			/// Keeps the first window with the sought text and ends the walk there.
+			/// </summary>
+			public bool addFirstWindowWithText ( IntPtr hwnd, IntPtr lParam )
+			{
+				if ( m_soughtText.Equals ( getWindowText ( hwnd ) ) )
+				{
+					m_hwnds.Add ( hwnd );
+					return false;
+				}
+				return true;
+			}	//end of addFirstWindowWithText
+		}	//end of class ChildWindowSearch
 	}	//end of class GeneralUtilities
 }	//end of namespace SecureDataOrganizerApp

@@ -16,9 +16,27 @@ namespace SecureDataOrganizerApp
 			ct__DATETIME
 		}
 
-		public int SortColumn { get; set; }
-		public SortOrder Order { get; set; }
-		public COMPARER_TYPES ComparerType { get; set; }
+		private int m_sortColumn;
+		private SortOrder m_order;
+		private COMPARER_TYPES m_comparerType;
+
+		public int SortColumn
+		{
+			get { return m_sortColumn; }
+			set { m_sortColumn = value; }
+		}
+
+		public SortOrder Order
+		{
+			get { return m_order; }
+			set { m_order = value; }
+		}
+
+		public COMPARER_TYPES ComparerType
+		{
+			get { return m_comparerType; }
+			set { m_comparerType = value; }
+		}
 
 		public ListViewItemComparer ( )
 		{

@@ -174,7 +174,7 @@ namespace SecureDataOrganizerApp
             {
                 m_listedUsers.Add(userEnumerator.Current);
             }
-            m_listedUsers.Sort(delegate(SecureDataOrganizerUser a, SecureDataOrganizerUser b) { return string.Compare(getListName(a), getListName(b), StringComparison.CurrentCultureIgnoreCase); });
+            m_listedUsers.Sort(new Comparison<SecureDataOrganizerUser>(compareListNames));
 
             lstUsers.Items.Clear();
             foreach (SecureDataOrganizerUser user in m_listedUsers)
@@ -193,6 +193,11 @@ namespace SecureDataOrganizerApp
         private static string getListName(SecureDataOrganizerUser user)
         {
             return string.IsNullOrEmpty(user.DisplayName) ? "(No Name)" : user.DisplayName;
+        }
+
+        private static int compareListNames(SecureDataOrganizerUser a, SecureDataOrganizerUser b)
+        {
+            return string.Compare(getListName(a), getListName(b), StringComparison.CurrentCultureIgnoreCase);
         }
 
         private void focusStartingControl()

@@ -174,8 +174,12 @@ namespace SecureDataOrganizerApp
                 AssociationsDataInterface.GetAssociationsDataInterface().makeBackupCopy(backupLocation);
                 UserManager.makeBackupCopy(backupLocation);
             }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            catch (Exception ex)
             {
+                if (!(ex is IOException || ex is UnauthorizedAccessException))
+                {
+                    throw;
+                }
                 MessageBox.Show(this, "Your data could not be backed up to \"" + folder + "\":\n\n" + ex.Message, "Backup and Restore", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -205,26 +209,11 @@ namespace SecureDataOrganizerApp
                 return;
             }
 
-            // This panel is closed by the logout; only local variables are used from here on.
-            string failure = null;
-            GeneralUtilities.MainForm.externalReplaceDataFilesOfActiveUser(delegate
-            {
-                try
-                {
-                    GeneralUtilities.CopyFile(recordsBackupFile, user.RecordsDataFilePath);
-                    GeneralUtilities.CopyFile(associationsBackupFile, user.AssociationsDataFilePath);
-                }
-                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
-                {
-                    failure = ex.Message;
-                    return;
-                }
-                user.DisplayName = backedUpUser.DisplayName;
-                user.MasterPasswordHashBytes = backedUpUser.MasterPasswordHashBytes;
-                user.MasterPasswordSaltBytes = backedUpUser.MasterPasswordSaltBytes;
-                user.MasterPasswordHint = backedUpUser.MasterPasswordHint;
-                UserManager.updateSecureDataOrganizerUser(user);
-            });
+            // This panel is closed by the logout; only local variables and the restore's own
+            // state are used from here on.
+            BackupRestore backupRestore = new BackupRestore(user, backedUpUser, recordsBackupFile, associationsBackupFile);
+            GeneralUtilities.MainForm.externalReplaceDataFilesOfActiveUser(new Action(backupRestore.replaceDataFiles));
+            string failure = backupRestore.Failure;
             MessageBox.Show(GeneralUtilities.MainForm, failure == null ? "Your data was restored from the backup in \"" + folder + "\"." : "Your data could not be restored:\n\n" + failure,
                 "Restore From Backup", MessageBoxButtons.OK, failure == null ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }
@@ -280,6 +269,58 @@ namespace SecureDataOrganizerApp
         public override string getHelpText()
         {
             return SidePanel_Help_UserControl.HELP_BACKUP_AND_RESTORE;
+        }
+
+        /// <summary>
+        /// Gives the active user the backup's data files and its users file entry, while the user
+        /// is logged out.
+        /// </summary>
+        private class BackupRestore
+        {
+            private readonly SecureDataOrganizerUser m_user;
+            private readonly SecureDataOrganizerUser m_backedUpUser;
+            private readonly string m_recordsBackupFile;
+            private readonly string m_associationsBackupFile;
+            private string m_failure = null;
+
+            public BackupRestore(SecureDataOrganizerUser user, SecureDataOrganizerUser backedUpUser, string recordsBackupFile, string associationsBackupFile)
+            {
+                m_user = user;
+                m_backedUpUser = backedUpUser;
+                m_recordsBackupFile = recordsBackupFile;
+                m_associationsBackupFile = associationsBackupFile;
+            }
+
+            /// <summary>
+            /// Why the files could not be copied, or null when the restore was done.
+            /// </summary>
+            public string Failure
+            {
+                get { return m_failure; }
+            }
+
+            public void replaceDataFiles()
+            {
+                try
+                {
+                    GeneralUtilities.CopyFile(m_recordsBackupFile, m_user.RecordsDataFilePath);
+                    GeneralUtilities.CopyFile(m_associationsBackupFile, m_user.AssociationsDataFilePath);
+                }
+                catch (Exception ex)
+                {
+                    if (!(ex is IOException || ex is UnauthorizedAccessException))
+                    {
+                        throw;
+                    }
+                    m_failure = ex.Message;
+                    return;
+                }
+                m_user.DisplayName = m_backedUpUser.DisplayName;
+                m_user.MasterPasswordHashBytes = m_backedUpUser.MasterPasswordHashBytes;
+                m_user.MasterPasswordSaltBytes = m_backedUpUser.MasterPasswordSaltBytes;
+                m_user.MasterPasswordHint = m_backedUpUser.MasterPasswordHint;
+                UserManager.updateSecureDataOrganizerUser(m_user);
+            }
         }
     }
 }

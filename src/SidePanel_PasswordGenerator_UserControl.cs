@@ -129,6 +129,7 @@ namespace SecureDataOrganizerApp
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+        #endregion
 
         private void addCheckBox(CheckBox checkBox, string name, string text, int row)
         {
@@ -139,7 +140,6 @@ namespace SecureDataOrganizerApp
             checkBox.Text = text;
             this.Controls.Add(checkBox);
         }
-        #endregion
 
         private const int PASSWORD_TYPE_STANDARD = 0;
 

@@ -41,10 +41,16 @@ namespace SecureDataOrganizerApp
 		/// </summary>
 		private static bool m_isMasterMuteOn = true;
 
+		private static bool m_isTemporaryMuteOn = false;
+
 		/// <summary>
 		/// Silences sounds for a short stretch, such as start-up.
 		/// </summary>
-		public static bool TemporaryMute { get; set; }
+		public static bool TemporaryMute
+		{
+			get { return m_isTemporaryMuteOn; }
+			set { m_isTemporaryMuteOn = value; }
+		}
 
 		public static void SetMasterMuteOn ( )
 		{

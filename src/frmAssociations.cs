@@ -150,6 +150,7 @@ namespace SecureDataOrganizerApp
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+        #endregion
 
         private void addButton(Button button, string text, System.Drawing.Point location, int width, int tabIndex)
         {
@@ -176,7 +177,6 @@ namespace SecureDataOrganizerApp
             searchString.TabIndex = tabIndex + 2;
             this.grpAssociation.Controls.AddRange(new Control[] { checkBox, searchType, searchString });
         }
-        #endregion
 
         /// <summary>
         /// In the order of STRING_COMPARISON_TYPES from sct__EQUALS on.
@@ -324,9 +324,24 @@ namespace SecureDataOrganizerApp
                 cmbKey2SearchString.Items.AddRange(PasswordWindowPoller.getAllOpenPasswordWindowsDomainItemText().ToArray());
             }
 
-            cmbRecord.SelectedIndex = m_records.FindIndex(delegate(SecureDataRecord record) { return record.ID.Equals(actionCriterion.SecureDataRecordID); });
+            cmbRecord.SelectedIndex = findRecordIndex(actionCriterion.SecureDataRecordID);
             cmbRecord.Enabled = (m_secureDataRecord == null);
             cmbAction.SelectedIndex = Math.Max(0, Array.IndexOf(ACTIONS, actionCriterion.Action));
+        }
+
+        /// <summary>
+        /// The position in m_records of the record with the given ID, or -1 when none has it.
+        /// </summary>
+        private int findRecordIndex(string secureDataRecordId)
+        {
+            for (int i = 0; i < m_records.Count; i++)
+            {
+                if (m_records[i].ID.Equals(secureDataRecordId))
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         private static void showKey(CheckBox checkBox, ComboBox searchType, ComboBox searchString, bool doKeyOn, ActionCriterion.STRING_COMPARISON_TYPES stringComparisonType, string text)

@@ -91,6 +91,7 @@ namespace SecureDataOrganizerApp
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+        #endregion
 
         private void addRow(Label label, string labelText, TextBox textBox, string textBoxName, int row)
         {
@@ -105,7 +106,6 @@ namespace SecureDataOrganizerApp
             this.Controls.Add(label);
             this.Controls.Add(textBox);
         }
-        #endregion
 
         private readonly bool m_isHintOnly;
 

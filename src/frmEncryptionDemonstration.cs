@@ -82,6 +82,7 @@ namespace SecureDataOrganizerApp
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+        #endregion
 
         private void addRow(string labelText, TextBox textBox, string textBoxName, int row)
         {
@@ -98,7 +99,6 @@ namespace SecureDataOrganizerApp
             this.Controls.Add(label);
             this.Controls.Add(textBox);
         }
-        #endregion
 
         public frmEncryptionDemonstration()
         {

@@ -206,8 +206,12 @@ namespace SecureDataOrganizerApp
                 {
                     exportSecureDataRecords(exportFile, secureDataRecordsToExport);
                 }
-                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                catch (Exception ex)
                 {
+                    if (!(ex is IOException || ex is UnauthorizedAccessException))
+                    {
+                        throw;
+                    }
                     MessageBox.Show(this, "The Secure Data Records could not be exported to \"" + exportFile + "\":\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }

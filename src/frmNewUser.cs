@@ -92,6 +92,7 @@ namespace SecureDataOrganizerApp
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+        #endregion
 
         private void addRow(Label label, string labelText, TextBox textBox, int row)
         {
@@ -105,7 +106,6 @@ namespace SecureDataOrganizerApp
             this.Controls.Add(label);
             this.Controls.Add(textBox);
         }
-        #endregion
 
         private const string APPLICATION_FOLDER_NAME = "Secure Data Organizer";
 

@@ -120,6 +120,7 @@ namespace SecureDataOrganizerApp
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+        #endregion
 
         private void addGroup(GroupBox groupBox, string text, int index)
         {
@@ -139,7 +140,6 @@ namespace SecureDataOrganizerApp
             checkBox.Text = text;
             groupBox.Controls.Add(checkBox);
         }
-        #endregion
 
         public frmOptions()
         {

@@ -120,7 +120,7 @@ namespace SecureDataOrganizerApp
             bool isConfirmed = GeneralUtilities.RegisterProduct(txtName.Text.Trim(), txtCompany.Text.Trim(), txtEmail.Text.Trim(), out details);
             Cursor = Cursors.Default;
 
-            // Either answer ends the form; Program.Main decides from the stored registration.
+            // Either answer ends the form; Program.Main then asks the server (IsProductRegistered).
             if (isConfirmed)
             {
                 MessageBox.Show(this, "Thank you, the registration was confirmed.\n\nRegistration code: " + details, "Registration", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -30,20 +30,35 @@ namespace SecureDataOrganizerApp
 		private const string PRODUCT_CODE	= "{6D1C4F2A-3B8E-4E59-9A57-2F0C8D7B4E13}";
 
 		private static bool m_isMainFormWindowLocked = false;
+		private static frmMain m_mainForm = null;
+		private static bool m_productWasRegistered = false;
+		private static bool m_restartFlag = false;
 
 		#region Properties
-		public static frmMain MainForm { get; set; }
+		public static frmMain MainForm
+		{
+			get { return m_mainForm; }
+			set { m_mainForm = value; }
+		}
 
 		/// <summary>
 		/// Set once the start-up registration check has passed.
 		/// </summary>
-		public static bool ProductWasRegistered { get; set; }
+		public static bool ProductWasRegistered
+		{
+			get { return m_productWasRegistered; }
+			set { m_productWasRegistered = value; }
+		}
 
 		/// <summary>
 		/// Set by the error screen when the user asks for a restart; Program relaunches the exe
 		/// after the message loop ends.
 		/// </summary>
-		public static bool RestartFlag { get; set; }
+		public static bool RestartFlag
+		{
+			get { return m_restartFlag; }
+			set { m_restartFlag = value; }
+		}
 		#endregion
 
 		/// <summary>

@@ -672,7 +672,7 @@ namespace SecureDataOrganizerApp
         }
 
         /// <summary>
-        /// Called after each view change with m_previousListViewView already set to the new view.
+        /// Called after each view or grouping change, with m_previousListViewView already set to the view in effect.
         /// </summary>
         private void updateListViewRegistryItems()
         {
@@ -749,7 +749,7 @@ namespace SecureDataOrganizerApp
             lvSecureDataRecords.ResumeLayout();
             GeneralUtilities.DoUnlockMainFormWindow();
 
-            // Running this method twice would save the already-cleared texts over the stored ones.
+            // Running this method twice keeps the stored texts: items already cleared are skipped above.
             m_previousListViewView = lvSecureDataRecords.View;
             m_lastListViewViewWasTiles = true;
 

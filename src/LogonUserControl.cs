@@ -261,7 +261,10 @@ namespace SecureDataOrganizerApp
 
         private void llManageUsers_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new frmUsers().ShowDialog(m_mainForm);
+            using (frmUsers frmUsers = new frmUsers())
+            {
+                frmUsers.ShowDialog(m_mainForm);
+            }
             refreshUserList();
             focusStartingControl();
         }

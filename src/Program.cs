@@ -56,7 +56,10 @@ namespace SecureDataOrganizerApp
 				while ( !GeneralUtilities.IsProductRegistered ( ) )
 				{
 					Cursor.Current = Cursors.Default;
-					new frmRegister ( ).ShowDialog ( );
+					using ( frmRegister registerForm = new frmRegister ( ) )
+					{
+						registerForm.ShowDialog ( );
+					}
 					Cursor.Current = Cursors.WaitCursor;
 
 					if ( !GeneralUtilities.IsProductRegistered ( ) )

@@ -351,14 +351,13 @@ namespace SecureDataOrganizerApp
             // The text box is reset before the toolbar visibility changes, because the click event
             // that normally resets it does not fire for programmatic changes.
             toolStripFind.Visible = isVisible;
-            if (!isVisible)
-            {
-                // Mono keeps the row of a hidden toolbar in its toolbar panel, so a toolbar below
-                // it is pushed out of sight; added again, the hidden toolbar takes no room.
-                Control toolStripFindPanel = toolStripFind.Parent;
-                toolStripFind.Parent = null;
-                toolStripFind.Parent = toolStripFindPanel;
-            }
+            // Mono keeps the row of a hidden toolbar in its toolbar panel, so a toolbar below
+            // it is pushed out of sight; added again, the hidden toolbar takes no room. Mono also
+            // first lays the panel out in tab order, which puts the find toolbar in the first row,
+            // where it is not drawn; added again when shown, it takes the row below the main toolbar.
+            Control toolStripFindPanel = toolStripFind.Parent;
+            toolStripFind.Parent = null;
+            toolStripFind.Parent = toolStripFindPanel;
 
             // Reset find now mode checkbox
             mnuFindNowSearchSecretData.Checked = false;

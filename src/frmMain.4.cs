@@ -845,6 +845,7 @@ namespace SecureDataOrganizerApp
 		{
 			frmUsers frmUsers = new frmUsers();
 			frmUsers.ShowDialog(this);
+			frmUsers.Dispose();
 		}
 		#region kludge for splitter bug
 
@@ -893,6 +894,7 @@ namespace SecureDataOrganizerApp
 			this.Cursor = Cursors.Default;
 			this.UseWaitCursor = false;
 			frmAssociations.ShowDialog(ownerForm);
+			frmAssociations.Dispose();
 		}
 
 		private void WorkerMainGuiThread_HandleBrowserPollerOrPasswordWindowPollerThreadEvent(EventArgs e) {

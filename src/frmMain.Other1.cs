@@ -101,6 +101,7 @@ namespace SecureDataOrganizerApp
 		{
 			frmFeedback3 frm = new frmFeedback3();
 			frm.ShowDialog(this);
+			frm.Dispose();
 		}
 
         /// <summary>

@@ -249,6 +249,7 @@ namespace SecureDataOrganizerApp
 			// false selects the change-password mode. The hint handler passes true.
 			frmChangeMasterPasswordOrHint changeMpForm = new frmChangeMasterPasswordOrHint(false);
 			changeMpForm.ShowDialog(this);
+			changeMpForm.Dispose();
 		}
 		#endregion
 

@@ -42,6 +42,7 @@ namespace SecureDataOrganizerApp
 
 			frmChangeMasterPasswordOrHint changeMpForm = new frmChangeMasterPasswordOrHint(true);
 			changeMpForm.ShowDialog(this);
+			changeMpForm.Dispose();
 		}
 
         private void mnuContextEditWebsiteAssociations_Click(object sender, System.EventArgs e)
@@ -58,6 +59,7 @@ namespace SecureDataOrganizerApp
 		{
 			frmExport exportForm = new frmExport();
 			exportForm.ShowDialog(this);
+			exportForm.Dispose();
 		}
 
 		private void mnuToolsSynchronize_Click(object sender, EventArgs e)
@@ -69,6 +71,7 @@ namespace SecureDataOrganizerApp
 		{
 			frmImport impForm = new frmImport();
 			impForm.ShowDialog(this);
+			impForm.Dispose();
 		}
 		#endregion
 
@@ -171,6 +174,7 @@ namespace SecureDataOrganizerApp
         {
             frmFeedback3 frm = new frmFeedback3();
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         private void helpToolStripMenuItem_DropDownOpening(object sender, System.EventArgs e)

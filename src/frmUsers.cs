@@ -901,6 +901,7 @@ namespace SecureDataOrganizerApp {
             // is no row to select.
             frmNewUser frmNU = new frmNewUser(out secureDataManagerUserAdded);
             frmNU.ShowDialog(this);
+            frmNU.Dispose();
             //
             // Set the new item (or existing item, if the user logged on to a user that already 
             // existed in the system, hence updating it) to be selected and have the focus in the

@@ -226,6 +226,9 @@ namespace SecureDataOrganizerApp
                 {
                     menuBarItem.AutoSize = true;
                 }
+                // Mono sizes a toolbar text box to its text, so the emptied find box would get no
+                // width at the next toolbar layout; it keeps at least the width of its hint text.
+                txtFindSearchText.TextBox.MinimumSize = new Size(txtFindSearchText.Width, 0);
 
                 // The handle is created up front so the form has a window handle before the later
                 // setup and any calls that post to it.

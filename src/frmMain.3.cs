@@ -313,6 +313,18 @@ namespace SecureDataOrganizerApp
         private void setToolbarVisibility(bool isVisible)
         {
             toolStripMain.Visible = isVisible;
+            // Mono keeps the row of a hidden toolbar in its toolbar panel and does not lay the panel
+            // out again when a toolbar is shown. Added again, the hidden toolbar takes the last row,
+            // where it takes no room; the shown toolbar is put back above the find toolbar.
+            Control toolStripMainPanel = toolStripMain.Parent;
+            toolStripMain.Parent = null;
+            toolStripMain.Parent = toolStripMainPanel;
+            if (isVisible)
+            {
+                toolStripFind.Parent = null;
+                toolStripFind.Parent = toolStripMainPanel;
+            }
+            toolStripMainPanel.PerformLayout();
             // The menu check mark is kept the same as the visibility, because saved settings are
             // written from the check mark.
             mnuViewToolbar.Checked = isVisible;

@@ -398,5 +398,19 @@ namespace SecureDataOrganizer.Tests
             click(TestProgram.MainForm, "mnuViewDetails_Click");
             Assert.Equal(new[] { "club", "bank" }, recordList.Items.Cast<ListViewItem>().Select(item => item.SubItems[3].Text));
         }
+
+        [Fact]
+        public void EmptiedFindBoxKeepsItsWidthWhenTheFindToolbarIsLaidOut()
+        {
+            TestProgram.LogOnNewUser("Pia", MasterPassword);
+            addRecord("Mail", RECORD_TYPES.rt__USERNAMEONLY, "webmail", "pia");
+            ToolStrip findToolbar = (ToolStrip)TestProgram.Field(TestProgram.MainForm, "toolStripFind");
+            ToolStripTextBox findBox = (ToolStripTextBox)TestProgram.Field(TestProgram.MainForm, "txtFindSearchText");
+            click(TestProgram.MainForm, "mnuToolsFind_Click");
+
+            findBox.Text = string.Empty;
+            findToolbar.PerformLayout();
+            Assert.NotEqual(0, findBox.Width);
+        }
     }
 }

@@ -326,11 +326,17 @@ namespace SecureDataOrganizerApp
          TextReader secureDataOrganizerDataTextReader = new StreamReader(secureDataOrganizerDataStream);
          // IgnoreSchema keeps the XSD loaded above as the only definition of the tables. Any
          // inline schema in the file is ignored.
-         m_secureDataManagerAssociationsDataSet.ReadXml(secureDataOrganizerDataTextReader, XmlReadMode.IgnoreSchema);
-
-         // Close Datastream (ensure Schema Masking by flushing before close) 
-         secureDataOrganizerDataTextReader.Close();
-         secureDataOrganizerDataStream.Close();
+         try
+         {
+            m_secureDataManagerAssociationsDataSet.ReadXml(secureDataOrganizerDataTextReader, XmlReadMode.IgnoreSchema);
+         }
+         finally
+         {
+            // Close Datastream (ensure Schema Masking by flushing before close), also when the
+            // file cannot be read
+            secureDataOrganizerDataTextReader.Close();
+            secureDataOrganizerDataStream.Close();
+         }
 
          // Requery appends to m_actionCriterionList and never clears it, so it is only meant to
          // run once, on a fresh list.
@@ -843,6 +849,12 @@ namespace SecureDataOrganizerApp
       {
          ErrorManager.Assert(ea is NewBrowserWindowEventArgs || ea is NewPasswordWindowEventArgs);
 
+         // An event queued before Close and run after it finds no associations and does nothing.
+         if (m_internalAssociationsDataInterface == null)
+         {
+            return;
+         }
+
          bool isBrowserWindowEvent = ea is NewBrowserWindowEventArgs;
          if (isBrowserWindowEvent)
          {
@@ -951,9 +963,14 @@ namespace SecureDataOrganizerApp
       /// <param name="nbwea">The <see cref="SecureDataOrganizerApp.NewBrowserWindowEventArgs"/> instance containing the event data.</param>
       private static void browserPollerThreadHandleNewBrowserWindowEvent(Object o, NewBrowserWindowEventArgs nbwea)
       {
-         // Runs on the poller thread. The form and delegate are read from the singleton, so the
-         // event must not arrive after Close, or the no-argument lookup fails.
-         frmMain currentMainForm = AssociationsDataInterface.GetAssociationsDataInterface().m_mainForm;
+         // Runs on the poller thread. The form and delegate are read from the singleton; an event
+         // that arrives after Close finds none and is dropped.
+         AssociationsDataInterface associationsDataInterface = m_internalAssociationsDataInterface;
+         if (associationsDataInterface == null)
+         {
+            return;
+         }
+         frmMain currentMainForm = associationsDataInterface.m_mainForm;
          
          // As this is the event hander for the "new subwindow event", we realize that this
          // event (fired by the secondary thread) must procede st on the UI thread - thus we
@@ -964,7 +981,7 @@ namespace SecureDataOrganizerApp
             // BeginInvoke queues the call on the UI thread and returns at once, so the poller
             // thread never waits for the popup. The delegate is expected to take the event args
             // and pass them to GuiThreadHandleNewBrowserOrPasswordEvent.
-            currentMainForm.BeginInvoke(AssociationsDataInterface.GetAssociationsDataInterface().m_targetMainFormUpdateDelegate, new Object[] { nbwea });
+            currentMainForm.BeginInvoke(associationsDataInterface.m_targetMainFormUpdateDelegate, new Object[] { nbwea });
          }
       } // End of browserPollerThreadHandleNewBrowserWindowEvent
 
@@ -972,7 +989,12 @@ namespace SecureDataOrganizerApp
 
       private static void passwordPollerThreadHandleNewPasswordWindowEvent(Object o, NewPasswordWindowEventArgs npwea)
       {
-         frmMain currentMainForm = AssociationsDataInterface.GetAssociationsDataInterface().m_mainForm;
+         AssociationsDataInterface associationsDataInterface = m_internalAssociationsDataInterface;
+         if (associationsDataInterface == null)
+         {
+            return;
+         }
+         frmMain currentMainForm = associationsDataInterface.m_mainForm;
 
          // As this is the event hander for the "new subwindow event", we realize that this
          // event (fired by the secondary thread) must procede st on the UI thread - thus we
@@ -982,7 +1004,7 @@ namespace SecureDataOrganizerApp
          {
             // Same marshalling as for browser windows. The Disposing check above narrows, but does
             // not close, the gap in which the form could be disposed before BeginInvoke runs.
-            currentMainForm.BeginInvoke(AssociationsDataInterface.GetAssociationsDataInterface().m_targetMainFormUpdateDelegate, new Object[] { npwea });
+            currentMainForm.BeginInvoke(associationsDataInterface.m_targetMainFormUpdateDelegate, new Object[] { npwea });
          }
       } // End of passwordPollerThreadHandleNewPasswordWindowEvent
 

@@ -158,7 +158,13 @@ namespace SecureDataOrganizerApp
             MemoryStream memoryStreamToCrypt = new MemoryStream(encryptedData);
             CryptoStream cryptoStream = new CryptoStream(memoryStreamToCrypt, cryptoTransform, CryptoStreamMode.Read);
             byte[] decryptedData = new byte[encryptedData.Length];
-            int decryptedByteCount = cryptoStream.Read(decryptedData, 0, decryptedData.Length);
+            // A read may return fewer bytes than asked for, so reads go on until the stream ends.
+            int decryptedByteCount = 0;
+            int readByteCount;
+            while ((readByteCount = cryptoStream.Read(decryptedData, decryptedByteCount, decryptedData.Length - decryptedByteCount)) > 0)
+            {
+                decryptedByteCount += readByteCount;
+            }
             cryptoStream.Close();
             memoryStreamToCrypt.Close();
             m_symmetricAlgorithm.Clear();

@@ -74,6 +74,7 @@ namespace SecureDataOrganizerApp
             ManagementObjectCollection collection = searcher.Get();
 
             int harddriverNumberInWhichPartitionZeroExists = -1;
+            string deviceIdInWhichPartitionZeroExists = null;
             int harddrivecounter = 0;
 
             // harddrivecounter counts disks in the order the Win32_DiskDrive query returns them.
@@ -85,6 +86,7 @@ namespace SecureDataOrganizerApp
                     {
                         // found the drive that has this partition, capture this location.
                         harddriverNumberInWhichPartitionZeroExists = harddrivecounter;
+                        deviceIdInWhichPartitionZeroExists = (string)wmi_HD["DeviceID"];
                         break;
                     }
                 }
@@ -106,23 +108,20 @@ namespace SecureDataOrganizerApp
                 return HARD_DRIVE_SERIAL_NOT_AVAIL;
             }
 
-            // Assumes Win32_PhysicalMedia lists disks in the same order as Win32_DiskDrive; the
-            // serial is picked by position, for example the third media entry when the second disk
-            // (counter 2) matched.
-            int driveNumberInMultiDisk = 0;
+            // The media entry of that disk is the one whose Tag is the disk's DeviceID (for example
+            // \\.\PHYSICALDRIVE0); the two queries need not list the disks in the same order.
             string numberFromHD = null;
             ManagementObjectSearcher multiDiskSearcher =
             new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMedia");
             foreach (ManagementObject drive in multiDiskSearcher.Get())
             {
-                if(driveNumberInMultiDisk == harddriverNumberInWhichPartitionZeroExists)
+                if(string.Equals(deviceIdInWhichPartitionZeroExists, (string)drive["Tag"], StringComparison.OrdinalIgnoreCase))
                 {
                     // The cast yields null when the property is empty, and that falls through to
                     // the null fallback below.
                     numberFromHD = (string)drive["SerialNumber"];
                     break;
                 }
-                driveNumberInMultiDisk++;                
             }
 
             if (numberFromHD != null)

@@ -197,13 +197,14 @@ namespace SecureDataOrganizerApp
 		{
 			// Reads open the key read-only and never create it; a missing key gives back the
 			// caller's default.
-			RegistryKey ourRegistryKey = Registry.CurrentUser.OpenSubKey(@"Software\" + REGISTRY_ROOT_NAME);
+			using(RegistryKey ourRegistryKey = Registry.CurrentUser.OpenSubKey(@"Software\" + REGISTRY_ROOT_NAME))
+			{
+				if(ourRegistryKey == null)
+					return defaultValue;
 
-			if(ourRegistryKey == null)
-				return defaultValue;
-
-			// A value missing under an existing key also yields the default.
-			return ourRegistryKey.GetValue(keyname, defaultValue);
+				// A value missing under an existing key also yields the default.
+				return ourRegistryKey.GetValue(keyname, defaultValue);
+			}
 		}
 
 		public static void writeRegistryKeyString(string keyname, string val)
@@ -249,12 +250,13 @@ namespace SecureDataOrganizerApp
 		{
 			// CreateSubKey opens the key or makes it if missing, so the first write also creates
 			// the root key.
-			RegistryKey ourRegistryKey = Registry.CurrentUser.CreateSubKey(@"Software\" + REGISTRY_ROOT_NAME);
+			using(RegistryKey ourRegistryKey = Registry.CurrentUser.CreateSubKey(@"Software\" + REGISTRY_ROOT_NAME))
+			{
+				ourRegistryKey.SetValue(keyname, val);
 
-			ourRegistryKey.SetValue(keyname, val);
-
-			// Flush forces the write to disk now instead of leaving it to the system's lazy write.
-			ourRegistryKey.Flush();
+				// Flush forces the write to disk now instead of leaving it to the system's lazy write.
+				ourRegistryKey.Flush();
+			}
 		}
 		#endregion
 

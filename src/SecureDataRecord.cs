@@ -379,6 +379,7 @@ namespace SecureDataOrganizerApp
             m_description = null;
             m_hasBeenDecrypted = false;
             m_isDeleted = false;
+            m_isArchived = false;
             m_modifiedOn = DateTime.MinValue;
             m_name = null;
             m_modifyStamp = null;
@@ -386,6 +387,7 @@ namespace SecureDataOrganizerApp
             m_username = null;
             m_randomSaltBytesUsedForKeyDerivation = null;
             m_createdByDataSetID = null;
+            m_createdByPlatformInfo = null;
             m_modifiedByDataSetID = null;
             m_modifiedByPlatformInfo = null;
             m_importedFromDataSetID = null;

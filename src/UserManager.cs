@@ -187,12 +187,17 @@ namespace SecureDataOrganizerApp
 
             // Read the data from file into the dataset.
             //
-            m_secureDataManagerUsersDataSet.ReadXml( usersDataFileStreamReader );
-
-            // Close the file stream and reader.
-            //
-            usersDataFileStreamReader.Close();
-            usersDataFileStream.Close();
+            try
+            {
+                m_secureDataManagerUsersDataSet.ReadXml( usersDataFileStreamReader );
+            }
+            finally
+            {
+                // Close the file stream and reader, also when the file cannot be read.
+                //
+                usersDataFileStreamReader.Close();
+                usersDataFileStream.Close();
+            }
 
             // Requery the datasets we just read from disk.
             //
@@ -219,13 +224,19 @@ namespace SecureDataOrganizerApp
                     FileShare.None );
                 TextWriter usersDataFileStreamWriter = new StreamWriter( usersDataFileStream );
 
-                // Write the data from memory into the file.
+                // Write the data from memory into the file; the file is closed also when the
+                // write fails.
                 //
-                m_secureDataManagerUsersDataSet.WriteXml( usersDataFileStreamWriter );
-                usersDataFileStreamWriter.Flush();
-
-                usersDataFileStreamWriter.Close();
-                usersDataFileStream.Close();
+                try
+                {
+                    m_secureDataManagerUsersDataSet.WriteXml( usersDataFileStreamWriter );
+                    usersDataFileStreamWriter.Flush();
+                }
+                finally
+                {
+                    usersDataFileStreamWriter.Close();
+                    usersDataFileStream.Close();
+                }
         }
 
         static public void Close()

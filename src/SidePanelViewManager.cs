@@ -381,6 +381,11 @@ namespace SecureDataOrganizerApp
 
       catch (Exception ex)
       {
+        // A lock taken here is released, so the main window paints again.
+        if (!alreadyLocked)
+        {
+          GeneralUtilities.DoUnlockMainFormWindow();
+        }
         ErrorManager.HandleException(ex);
         return false;
       }

@@ -279,10 +279,9 @@ namespace SecureDataOrganizerApp
         }
 
         /// <summary>
-        /// Static, so it is shared by every popup. Each fade resets it to .02 before its timer
-        /// starts.
+        /// Each popup has its own. Each fade resets it to .02 before its timer starts.
         /// </summary>
-        private static double _fadeIncrement = 0.02;
+        private double _fadeIncrement = 0.02;
         private void timerFadeIn_Tick(object sender, EventArgs e)
         {
             // The step grows by 0.015 each tick. Starting at 0.01, opacity reaches 0.885 after ten

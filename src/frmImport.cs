@@ -568,6 +568,13 @@ namespace SecureDataOrganizerApp
                     this.Cursor = Cursors.Default;
                     this.UseWaitCursor = false;
 
+                    // The previous file is closed already, so its records leave the list and
+                    // nothing is left to import.
+                    GeneralUtilities.clearAllListViewItemTags(lvSecureDataRecords);
+                    lvSecureDataRecords.Items.Clear();
+                    updateStatusBarByCount(handleEnableImportButton());
+                    updateTriStateCheckboxState(0);
+
                     MessageBox.Show(this, "The selected Secure Data Records import file is either corrupt, invalid, or unable to be accessed.",
                         "Invalid File", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
@@ -599,8 +606,10 @@ namespace SecureDataOrganizerApp
 
             populateRecordsFromImportDataInterface();
 
-            // Newly loaded items are all unchecked, so the count starts at zero.
-            updateStatusBarByCount(0); // 0 items selected to start off with
+            // Newly loaded items are all unchecked, so the count starts at zero, Import is disabled
+            // and the select-all box is cleared.
+            updateStatusBarByCount(handleEnableImportButton()); // 0 items selected to start off with
+            updateTriStateCheckboxState(0);
 
             byte[] sdrFileMasterPasswordHashBytes = m_importSdrdi.DataSetMasterPasswordHashBytes;
 

@@ -402,7 +402,7 @@ namespace SecureDataOrganizerApp
             m_secureDataRecordsDataInterface = null;
 
             AssociationsDataInterface.Close();
-            m_secureDataRecordsDataInterface = null;
+            m_assocationsDataInterface = null;
 
             
 
@@ -452,7 +452,7 @@ namespace SecureDataOrganizerApp
             m_secureDataRecordsDataInterface = null;
 
             AssociationsDataInterface.Close();
-            m_secureDataRecordsDataInterface = null;
+            m_assocationsDataInterface = null;
 
             // Unlike the no-user path, this also closes UserManager.
             UserManager.Close();
@@ -697,6 +697,7 @@ namespace SecureDataOrganizerApp
             //-might not work in vista
             Stream splitterCursorStream = GeneralUtilities.getResourceAsStream(@"SecureDataOrganizerApp.Resources.msenv_1103.cur");
             Cursor splitterCursor = new Cursor(splitterCursorStream);
+            splitterCursorStream.Close();
             this.splitContainer1.Cursor = splitterCursor;
         }
 

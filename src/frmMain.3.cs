@@ -1109,10 +1109,11 @@ namespace SecureDataOrganizerApp
                 searchStrings[x] = searchStrings[x].Trim();
             }
 
-            // Whitespace-only input returns here with the list unchanged, but if a password was
-            // given its bytes are not cleared on this path.
+            // Whitespace-only input returns here with the list unchanged; a password that was
+            // given is cleared first.
             if (searchStringUpperCaseNoSpaces.Length == 0)
             {
+                EncryptionManager.ClearByteArray(masterPasswordCleartextBytes);
                 return;
             }
             // Split always returns at least one element, so this check does not return.

@@ -517,6 +517,7 @@ namespace SecureDataOrganizerApp
 		private void mnuToolsOptions_Click(object sender, EventArgs e) {
 			frmOptions frmOptions = new frmOptions();
 			frmOptions.ShowDialog(this);
+			frmOptions.Dispose();
 		}
 
 		private void mnuSidePanelView_BackupAndRestore_Click(object sender, EventArgs e) {

@@ -725,6 +725,7 @@ namespace SecureDataOrganizerApp {
         {
             Stream cursor_stream = GeneralUtilities.getResourceAsStream("SecureDataOrganizerApp.Resources.msenv_1103.cur");
             this.splitContainer1.Cursor = new Cursor(cursor_stream);
+            cursor_stream.Close();
         }
         
         private void llChangeDisplayName_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -1445,7 +1446,14 @@ namespace SecureDataOrganizerApp {
             // with its extension. RedirectStandardOutput must stay false, because redirection
             // requires UseShellExecute false.
             p.StartInfo.UseShellExecute         = true;         
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono on Linux cannot open a file itself; the desktop's opener opens it.
+                p.StartInfo.Arguments = "\"" + p.StartInfo.FileName + "\"";
+                p.StartInfo.FileName = "xdg-open";
+            }
             p.Start();         
+            p.Dispose();
         }       
         
         private void handleOpenDataFileContainingFolder()
@@ -1459,7 +1467,14 @@ namespace SecureDataOrganizerApp {
             p.StartInfo.RedirectStandardOutput  = false;
             p.StartInfo.FileName               = Path.GetDirectoryName(sdmUser.RecordsDataFilePath);
             p.StartInfo.UseShellExecute         = true;         
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono on Linux cannot open a folder itself; the desktop's opener opens it.
+                p.StartInfo.Arguments = "\"" + p.StartInfo.FileName + "\"";
+                p.StartInfo.FileName = "xdg-open";
+            }
             p.Start();                    
+            p.Dispose();
         }         
         
         private void mnuPopupOpenDataFileContainingFolder_Click(object sender, EventArgs e)

@@ -214,6 +214,23 @@ namespace SecureDataOrganizer.Tests
         }
 
         [Fact]
+        public void APanelThatFailsToOpenLeavesTheWindowUnlocked()
+        {
+            TestProgram.LogOnNewUser("Gus", MasterPassword);
+            SidePanelViewManager.getSidePanelViewManager().forceCloseActiveView();
+            // Parameters used once before already hold the entry that the open sound adds.
+            Dictionary<SecureDataOrganizerParameters.SECURE_DATA_MANAGER_PARAMETERS, object> parameters = new Dictionary<SecureDataOrganizerParameters.SECURE_DATA_MANAGER_PARAMETERS, object>();
+            parameters.Add(SecureDataOrganizerParameters.SECURE_DATA_MANAGER_PARAMETERS.sdmp__SUPPRESS_MASTER_PASSWORD_REQUEST_OPEN_SOUND, true);
+
+            string errors = WindowAssociationsTests.ErrorsWrittenBy(delegate
+            {
+                Assert.False(SidePanelViewManager.getSidePanelViewManager().requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__PASSWORD_GENERATOR, null, false, false, parameters));
+            });
+            Assert.Contains("ArgumentException", errors);
+            Assert.False(GeneralUtilities.IsMainFormWindowLockedViaLockWindowUpdate());
+        }
+
+        [Fact]
         public void EditedSecretDataIsSavedUnderTheSameRecord()
         {
             TestProgram.LogOnNewUser("Gus", MasterPassword);

@@ -53,7 +53,7 @@ namespace SecureDataOrganizer.Tests
         /// Runs the action with errors written out only, not shown on the modal error screen,
         /// and returns what was written.
         /// </summary>
-        static string ErrorsWrittenBy(Action action)
+        internal static string ErrorsWrittenBy(Action action)
         {
             System.Reflection.FieldInfo isErrorShown = typeof(ErrorManager).GetField("m_isErrorShown", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             TextWriter standardError = Console.Error;

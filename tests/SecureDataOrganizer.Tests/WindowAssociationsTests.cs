@@ -172,6 +172,8 @@ namespace SecureDataOrganizer.Tests
                 Combo(form, "cmbKey2SearchString").Text = "files.example";
                 Click(form, "btnSave");
             }
+            // A website association does not act on a password window.
+            AddWebsiteAssociation(Record("Files"), 2, "files.example");
             // Auto Submit as ticked on an earlier master password request, which remembers it.
             RegistryManager.writeRegistryKeyBoolForActiveUser(RegistryManager.KEY__DOAUTOSUBMIT, true);
             Process dialog = TestProgram.StartBrowserStandIn("password", "files.example");

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,18 +9,6 @@ namespace SecureDataOrganizer.Tests
     [Collection("Program")]
     public class ToolsImportTests : ToolsSession
     {
-        private static IEnumerable<Control> allControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control descendant in allControls(child))
-                {
-                    yield return descendant;
-                }
-            }
-        }
-
         /// <summary>
         /// Clicks Choose Import File and opens the file in the file dialog, as a user does.
         /// </summary>
@@ -35,7 +22,7 @@ namespace SecureDataOrganizer.Tests
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
                 {
                     timer.Stop();
-                    allControls(dialog).OfType<Button>().First(button => button.Text.Replace("&", "") == "Open").PerformClick();
+                    dialog.AcceptButton.PerformClick();
                 }
             };
             timer.Start();

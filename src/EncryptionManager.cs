@@ -47,7 +47,7 @@ namespace SecureDataOrganizerApp
         ///      see: The 2000 RFC2898 recommendation of 1,000 iterations 
         ///          http://www.faqs.org/rfcs/rfc2898.html
         /// </summary>
-        private const int NUM_RFC238_ITERATIONS = 1000;
+        private const int NUM_RFC2898_ITERATIONS = 1000;
 
         /// <summary>
         /// A static instance of the hash algorithm class so as to re-use it and not incur heavy processing.
@@ -124,7 +124,7 @@ namespace SecureDataOrganizerApp
         /// <returns>Derived data.</returns>
         public static byte[] DerivePasswordBytesWithSpecifiedSalt(byte[] passwordBytes, int numBytesToDeriveForKey, byte[] specifiedSaltBytes)
         {
-            return doGetPasswordDerivedBytes(passwordBytes, numBytesToDeriveForKey, specifiedSaltBytes, NUM_RFC238_ITERATIONS);
+            return doGetPasswordDerivedBytes(passwordBytes, numBytesToDeriveForKey, specifiedSaltBytes, NUM_RFC2898_ITERATIONS);
         }
 
         /// <summary>

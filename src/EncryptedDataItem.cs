@@ -57,7 +57,7 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(encryptedDataBytes.Length > 0, 231897411);
             // 16 bytes is the AES block size; the constructor throws on any other length, so this
             // assert only reports the fault before the throw.
-            ErrorManager.Assert(ivBytesUsedForEncryption.Length == 16, 5802394);
+            ErrorManager.Assert(ivBytesUsedForEncryption.Length == EncryptionManager.IV_SIZE_BYTES, 5802394);
 
             return new EncryptedDataItem(encryptedDataBytes, ivBytesUsedForEncryption);
         }
@@ -133,7 +133,7 @@ namespace SecureDataOrganizerApp
             if ((encryptedDataBytes == null)
                 || (ivBytesUsedForEncryption == null)
                 || (encryptedDataBytes.Length == 0)
-                || (ivBytesUsedForEncryption.Length != 16))
+                || (ivBytesUsedForEncryption.Length != EncryptionManager.IV_SIZE_BYTES))
             {
                 // invalid parameters
                 this.m_isInitialized = false;

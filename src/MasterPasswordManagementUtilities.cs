@@ -31,7 +31,7 @@ namespace SecureDataOrganizerApp
 
             // The key is 32 bytes and is re-derived from the salt stored with the record, so it
             // reproduces the key used at encryption time.
-            byte[] derivedPasswordBytesForSecureDataRecord = EncryptionManager.DerivePasswordBytesWithSpecifiedSalt(masterPasswordCleartextBytes, 32, secureDataRecordRandomSaltBytesForKeyDerivation);
+            byte[] derivedPasswordBytesForSecureDataRecord = EncryptionManager.DerivePasswordBytesWithSpecifiedSalt(masterPasswordCleartextBytes, EncryptionManager.RIJNDAEL_KEYSIZE_BYTES, secureDataRecordRandomSaltBytesForKeyDerivation);
             if (doZeroOutMasterPasswordCleartextBytes)
             {
                 EncryptionManager.ClearByteArray(masterPasswordCleartextBytes);
@@ -81,7 +81,7 @@ namespace SecureDataOrganizerApp
 
 
             byte[] comoutedRandomSaltBytesUsedForKeyDerivation = null;
-            byte[] derivedPasswordBytesForSecureDataRecord = EncryptionManager.DerivePasswordBytesWithRandomSalt(masterPasswordCleartextBytes, 32, 16, out comoutedRandomSaltBytesUsedForKeyDerivation);
+            byte[] derivedPasswordBytesForSecureDataRecord = EncryptionManager.DerivePasswordBytesWithRandomSalt(masterPasswordCleartextBytes, EncryptionManager.RIJNDAEL_KEYSIZE_BYTES, EncryptionManager.SALT_SIZE_BYTES, out comoutedRandomSaltBytesUsedForKeyDerivation);
 
             if (doZeroOutMasterPasswordCleartextBytes)
             {

@@ -24,7 +24,7 @@ namespace SecureDataOrganizerApp
 		private const Int32 NotifyForThisSession  = 0;
 		private const Int32 SessionChangeMessage  =  0x02B1;
 		private const Int32 SessionLockParam      = 0x7;
-		private static readonly IntPtr SessionLockParam_IntPtr = new IntPtr(0x7);
+		private static readonly IntPtr SessionLockParam_IntPtr = new IntPtr(SessionLockParam);
 
 
 		[DllImport("wtsapi32.dll")]

@@ -139,7 +139,7 @@ namespace SecureDataOrganizerApp
 			ErrorManager.HandleException (
 				new SecureDataOrganizerException ( 
 					"An Unhandled AppDomain Exception was caught. See nested Exception.",
-					( e.ExceptionObject is Exception ) ? (Exception)e.ExceptionObject : (Exception)null ) );
+					( e.ExceptionObject is Exception ) ? (Exception)e.ExceptionObject : null ) );
 		}	//end of CurrentDomain_UnhandledException
 
 

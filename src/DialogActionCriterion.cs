@@ -28,8 +28,7 @@ namespace SecureDataOrganizerApp
         //----------------------------------------------------------------
         public static DialogActionCriterion BuildDialogActionCriterionFromDataRow(DataRow dataRow)
         {
-            bool ensuredDataRowIsValid = ensureDataRowIsValid(dataRow);
-            if (!ensuredDataRowIsValid)
+            if (!ensureDataRowIsValid(dataRow))
             {
                 ErrorManager.Assert(false);
                 return null;
@@ -58,8 +57,7 @@ namespace SecureDataOrganizerApp
         //----------------------------------------------------------------
         public void PopulateDataRow(DataRow dataRowToBePopulated)
         {
-            bool ensuredDataRowIsValid = ensureDataRowIsValid(dataRowToBePopulated);
-            if (!ensuredDataRowIsValid)
+            if (!ensureDataRowIsValid(dataRowToBePopulated))
             {
                 ErrorManager.Assert(false);
                 return;

@@ -35,8 +35,7 @@ namespace SecureDataOrganizerApp
         /// </summary>
         public static EncryptedDataItem BuildEncryptedDataItemFromDataRow(DataRow dataRow)
         {
-            bool isValid = EnsureDataRowIsValid(dataRow);
-            if(isValid != true)
+            if(EnsureDataRowIsValid(dataRow) != true)
             {
                 ErrorManager.Assert(false, 1298293);
             }
@@ -74,8 +73,7 @@ namespace SecureDataOrganizerApp
             // Throws after Clear, so a cleared item cannot be saved.
             EnsureIsInitialized();
 
-            bool isValid = EnsureDataRowIsValid(dataRowToBePopulated);
-            if (isValid != true)
+            if (EnsureDataRowIsValid(dataRowToBePopulated) != true)
             {
                 ErrorManager.Assert(false, 34932389);
                 return;

@@ -53,8 +53,7 @@ namespace SecureDataOrganizerApp
             // ensureDataRowIsValid only asserts and always returns true, so this early return is
             // never taken; a row from the wrong table or with a missing column is reported through
             // ErrorManager.Assert, and the casts below then run anyway.
-            bool validDataRow = ensureDataRowIsValid(dataRow);
-            if(validDataRow == false)
+            if(ensureDataRowIsValid(dataRow) == false)
             {
                 ErrorManager.Assert(false);
                 return null;
@@ -122,8 +121,7 @@ namespace SecureDataOrganizerApp
         /// </summary>
         public void writeSecureDataOrganizerUserToDataRow(DataRow dataRow, DataTable optionalDataTableToAddTo)
         {
-            bool validDataRow = ensureDataRowIsValid(dataRow);
-            if (validDataRow == false)
+            if (ensureDataRowIsValid(dataRow) == false)
             {
                 ErrorManager.Assert(false);
             }

@@ -95,8 +95,7 @@ namespace SecureDataOrganizerApp
 
         public static bool updateExistingSecureDataRecordFromDataRow(SecureDataRecord secureDataRecord, DataRow dataRow)
         {
-            bool result = ensureDataRowIsValid(dataRow);
-            if (result == false)
+            if (ensureDataRowIsValid(dataRow) == false)
             {
                 ErrorManager.Assert(false);
                 return false;
@@ -223,8 +222,7 @@ namespace SecureDataOrganizerApp
 
         public void writeSecureDataRecordDatePropertyToRow(DataRow dataRow, SecureDataRecordsDataInterface.DATE_PROPERTY_TYPES datePropertyType)
         {
-            bool result = ensureDataRowIsValid(dataRow);
-            if (result == false)
+            if (ensureDataRowIsValid(dataRow) == false)
             {
                 ErrorManager.Assert(false);
             }
@@ -287,8 +285,7 @@ namespace SecureDataOrganizerApp
 
         public void writeSecureDataRecordToDataRow(DataRow dataRow, DataTable optionalDataTableToAddTo)
         {
-            bool result = ensureDataRowIsValid(dataRow);
-            if (result == false)
+            if (ensureDataRowIsValid(dataRow) == false)
             {
                 ErrorManager.Assert(false);
             }

@@ -166,8 +166,7 @@ namespace SecureDataOrganizerApp
             {
                 ErrorManager.Assert(secureDataRecordsXMLFile != null);
 
-                bool isValidFile = validateFile(secureDataRecordsXMLFile);
-                if (isValidFile)
+                if (validateFile(secureDataRecordsXMLFile))
                 {
                     m_internalSecureDataRecordsDataInterface =
                         new SecureDataRecordsDataInterface(secureDataRecordsXMLFile, true);
@@ -201,8 +200,7 @@ namespace SecureDataOrganizerApp
         {
             ErrorManager.Assert(secureDataRecordsXMLFileForExport != null);
 
-            bool isValidFile = validateFile(secureDataRecordsXMLFileForExport);
-            if (isValidFile)
+            if (validateFile(secureDataRecordsXMLFileForExport))
             {
                 // Export and import instances skip the backup copy. They still lock their file for
                 // their whole lifetime, so they must be closed through CloseInstance.
@@ -228,8 +226,7 @@ namespace SecureDataOrganizerApp
         {
             ErrorManager.Assert(secureDataRecordsXMLFileForImport != null);
 
-            bool isValidFile = validateFile(secureDataRecordsXMLFileForImport);
-            if (isValidFile)
+            if (validateFile(secureDataRecordsXMLFileForImport))
             {
                 return new SecureDataRecordsDataInterface(secureDataRecordsXMLFileForImport, false);
             }
@@ -444,8 +441,7 @@ namespace SecureDataOrganizerApp
             // Rows[0] assumes the header row exists. validateFile rejects files without one before
             // this instance is built.
             DataRow headerDataRow = headerDataTable.Rows[0];
-            bool isHeaderDataRowValid = ensureHeaderDataRowIsValid(headerDataRow);
-            if (!isHeaderDataRowValid)
+            if (!ensureHeaderDataRowIsValid(headerDataRow))
             {
                 // ensureHeaderDataRowIsValid only returns true, or fails inside its asserts, so
                 // this branch is only reached if ErrorManager.Assert does not stop execution.
@@ -462,8 +458,7 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(headerDataTable != null);
 
             DataRow headerDataRow = headerDataTable.Rows[0];
-            bool isHeaderDataRowValid = ensureHeaderDataRowIsValid(headerDataRow);
-            if (!isHeaderDataRowValid)
+            if (!ensureHeaderDataRowIsValid(headerDataRow))
             {
                 ErrorManager.Assert(false);
                 return null;
@@ -478,8 +473,7 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(headerDataTable != null);
 
             DataRow headerDataRow = headerDataTable.Rows[0];
-            bool isHeaderDataRowValid = ensureHeaderDataRowIsValid(headerDataRow);
-            if (!isHeaderDataRowValid)
+            if (!ensureHeaderDataRowIsValid(headerDataRow))
             {
                 ErrorManager.Assert(false);
                 return null;
@@ -496,8 +490,7 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(headerDataTable != null);
 
             DataRow headerDataRow = headerDataTable.Rows[0];
-            bool isHeaderDataRowValid = ensureHeaderDataRowIsValid(headerDataRow);
-            if (!isHeaderDataRowValid)
+            if (!ensureHeaderDataRowIsValid(headerDataRow))
             {
                 ErrorManager.Assert(false);
                 return null;
@@ -1013,8 +1006,7 @@ namespace SecureDataOrganizerApp
                 headerDataRow = headerDataTable.NewRow();
             }
 
-            bool isHeaderDataRowValid = ensureHeaderDataRowIsValid(headerDataRow);
-            if (!isHeaderDataRowValid)
+            if (!ensureHeaderDataRowIsValid(headerDataRow))
             {
                 ErrorManager.Assert(false);
                 return;

@@ -62,8 +62,7 @@ namespace SecureDataOrganizerApp
         {
             // ensureDataRowIsValid only asserts and always returns true, so this branch is never
             // taken; a row that fails a check reaches the casts below.
-            bool ok = ensureDataRowIsValid(dataRow);
-            if (!ok)
+            if (!ensureDataRowIsValid(dataRow))
             {
                 ErrorManager.Assert(false);
                 return null;
@@ -90,8 +89,7 @@ namespace SecureDataOrganizerApp
         /// </summary>
         public void populateDataRow(DataRow dataRowToBePopulated)
         {
-            bool ok = ensureDataRowIsValid(dataRowToBePopulated);
-            if (!ok)
+            if (!ensureDataRowIsValid(dataRowToBePopulated))
             {
                 ErrorManager.Assert(false);
                 return;

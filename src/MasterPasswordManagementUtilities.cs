@@ -103,8 +103,7 @@ namespace SecureDataOrganizerApp
                 // Each item gets its own random IV, which is returned alongside its ciphertext.
                 byte[] computedEncryptedDataBytes = EncryptionManager.EncryptData(decryptedDataToBeEncryptedBytes, derivedPasswordBytesForSecureDataRecord, out computedRandomIVBytesUsedForEncryption);
 
-                EncryptedDataItem encryptedDataItemComputed = new EncryptedDataItem(computedEncryptedDataBytes, computedRandomIVBytesUsedForEncryption);
-                newEncryptedDataItemsListBeingConstructed.Add(encryptedDataItemComputed);
+                newEncryptedDataItemsListBeingConstructed.Add(new EncryptedDataItem(computedEncryptedDataBytes, computedRandomIVBytesUsedForEncryption));
             }
 
             EncryptionManager.ClearByteArray(derivedPasswordBytesForSecureDataRecord);

@@ -102,8 +102,7 @@ namespace SecureDataOrganizerApp
             {
                 if (m_passwordWindowList.Contains(pwi) == false)
                 {
-                    NewPasswordWindowEventArgs e = new NewPasswordWindowEventArgs(pwi);
-                    OnNewPasswordWindow(e);
+                    OnNewPasswordWindow(new NewPasswordWindowEventArgs(pwi));
                 }
             }
         }
@@ -123,11 +122,9 @@ namespace SecureDataOrganizerApp
             List<IntPtr> passwordWindowList = getIEPasswordWindows();
             List<string> passwordWindowDialogCaptions = new List<string>(passwordWindowList.Count);
 
-            string passwordWindowDialogCaption;
             foreach (IntPtr passwordWindowHwnd in passwordWindowList)
             {
-                passwordWindowDialogCaption = getIEPasswordWindowDialogCaption(passwordWindowHwnd);
-                passwordWindowDialogCaptions.Add(passwordWindowDialogCaption);
+                passwordWindowDialogCaptions.Add(getIEPasswordWindowDialogCaption(passwordWindowHwnd));
             }
 
             return passwordWindowDialogCaptions;
@@ -149,11 +146,9 @@ namespace SecureDataOrganizerApp
             List<IntPtr> passwordWindowList = getFirefoxPasswordWindows();
             List<string> passwordWindowDialogCaptions = new List<string>(passwordWindowList.Count);
 
-            string passwordWindowDialogCaption;
             foreach (IntPtr passwordWindowHwnd in passwordWindowList)
             {
-                passwordWindowDialogCaption = getFirefoxPasswordWindowDialogCaption(passwordWindowHwnd);
-                passwordWindowDialogCaptions.Add(passwordWindowDialogCaption);
+                passwordWindowDialogCaptions.Add(getFirefoxPasswordWindowDialogCaption(passwordWindowHwnd));
             }
 
             return passwordWindowDialogCaptions;
@@ -173,11 +168,9 @@ namespace SecureDataOrganizerApp
             List<IntPtr> passwordWindowList = getIEPasswordWindows();
             List<string> passwordWindowDialogDomainItemText = new List<string>(passwordWindowList.Count);
 
-            string s;
             foreach (IntPtr passwordWindowHwnd in passwordWindowList)
             {
-                s = getIEDomainItemTextForPasswordWindow(passwordWindowHwnd);
-                passwordWindowDialogDomainItemText.Add(s);
+                passwordWindowDialogDomainItemText.Add(getIEDomainItemTextForPasswordWindow(passwordWindowHwnd));
             }
 
             return passwordWindowDialogDomainItemText;
@@ -188,11 +181,9 @@ namespace SecureDataOrganizerApp
             List<IntPtr> passwordWindowList = getFirefoxPasswordWindows();
             List<string> passwordWindowDialogDomainItemText = new List<string>(passwordWindowList.Count);
 
-            string s;
             foreach (IntPtr passwordWindowHwnd in passwordWindowList)
             {
-                s = getFirefoxDomainItemTextForPasswordWindow(passwordWindowHwnd);
-                passwordWindowDialogDomainItemText.Add(s);
+                passwordWindowDialogDomainItemText.Add(getFirefoxDomainItemTextForPasswordWindow(passwordWindowHwnd));
             }
 
             return passwordWindowDialogDomainItemText;

@@ -79,9 +79,7 @@ namespace SecureDataOrganizerApp
         /// </summary>
         private static char GetRandomCharacter(char[] pwdCharArray)
         {
-            int lenpwdCharArray;
-            lenpwdCharArray = pwdCharArray.Length;
-            return pwdCharArray[GetCryptographicRandomNumber(0, lenpwdCharArray)];
+            return pwdCharArray[GetCryptographicRandomNumber(0, pwdCharArray.Length)];
         }
 
         #endregion

@@ -151,8 +151,7 @@ namespace SecureDataOrganizerApp
                 // therefore not loaded.
                 if (childRow.RowState != DataRowState.Deleted)
                 {
-                    EncryptedDataItem encryptedDataItem = EncryptedDataItem.BuildEncryptedDataItemFromDataRow(childRow);
-                    secureDataRecord.EncryptedDataItems.Add(encryptedDataItem);
+                    secureDataRecord.EncryptedDataItems.Add(EncryptedDataItem.BuildEncryptedDataItemFromDataRow(childRow));
                 }
             }
 

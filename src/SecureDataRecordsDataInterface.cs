@@ -559,8 +559,7 @@ namespace SecureDataOrganizerApp
                         if (secureDataRecordDataRow.RowState != DataRowState.Deleted)
                     {
                         // Convert a single data row into a SecureDataRecord class instance, store in member list
-                        SecureDataRecord secureDataRecord = SecureDataRecord.buildSecureDataRecordFromDataRow(secureDataRecordDataRow);
-                        m_secureDataRecordsList.Add(secureDataRecord);
+                        m_secureDataRecordsList.Add(SecureDataRecord.buildSecureDataRecordFromDataRow(secureDataRecordDataRow));
                     }
                 }
             }
@@ -921,7 +920,6 @@ namespace SecureDataOrganizerApp
             // containing a SecureDataRecords container element containing a set of SecureDataRecords
             // ALL current transactions take advantage of only having ONE SecureDataRecords element per file,
             // so ONLY this function and the bootstrap initializer should have knowledge of this
-            DataTable secureDataRecordsContainerDataTable = null;
             // The records table needs exactly one container parent row, so one is created lazily
             // the first time it is needed. For example, a new file with "<SecureDataRecords/>" may
             // read in with zero rows here. Callers always use Rows[0].
@@ -931,8 +929,7 @@ namespace SecureDataOrganizerApp
                     m_secureDataRecordsDataSet.Tables[TABLEINDEX__SECUREDATARECORDSIMPLICITCONTAINER].NewRow());
             }
 
-            secureDataRecordsContainerDataTable = m_secureDataRecordsDataSet.Tables[TABLEINDEX__SECUREDATARECORDSIMPLICITCONTAINER];
-            return secureDataRecordsContainerDataTable;
+            return m_secureDataRecordsDataSet.Tables[TABLEINDEX__SECUREDATARECORDSIMPLICITCONTAINER];
         }
 
         /// <summary>

@@ -144,10 +144,7 @@ namespace SecureDataOrganizerApp
             //
             String fileSpecialFolderPath = Environment.GetFolderPath(
                 Environment.SpecialFolder.ApplicationData );
-            String productName = APPLICATION_FOLDER_NAME;
-            String applicationFolderPath = fileSpecialFolderPath + "\\" + productName;
-
-            String usersDataXmlFileName = XML_USERS_DATA_FILE_NAME;
+            String applicationFolderPath = fileSpecialFolderPath + "\\" + APPLICATION_FOLDER_NAME;
 
             // Create path to app's user data folder if none currently exists.
             // User data folder must exist to allow us to create and open the file.
@@ -158,7 +155,7 @@ namespace SecureDataOrganizerApp
             }
             ErrorManager.Assert(
                 System.IO.Directory.Exists( applicationFolderPath ) );
-            return applicationFolderPath + "\\" + usersDataXmlFileName;
+            return applicationFolderPath + "\\" + XML_USERS_DATA_FILE_NAME;
         }
 
         static private void initializeUsersDataFileSchema()
@@ -401,9 +398,8 @@ namespace SecureDataOrganizerApp
                     // Reading values from a row marked Deleted throws, so such rows are skipped.
                     if( row.RowState != DataRowState.Deleted )
                     {
-                        SecureDataOrganizerUser secureDataManagerUser =
-                            SecureDataOrganizerUser.buildSecureDataOrganizerUserFromDataRow( row );
-                        m_secureDataManagerUsersList.Add( secureDataManagerUser );
+                        m_secureDataManagerUsersList.Add(
+                            SecureDataOrganizerUser.buildSecureDataOrganizerUserFromDataRow( row ) );
                     }
                 }
             }
@@ -535,7 +531,6 @@ namespace SecureDataOrganizerApp
         {
             ErrorManager.Assert( secureDataManagerUserToBeUpdated != null );
 
-            DataTable usersDataTable = getUsersDataTable();
             DataRow usersDataRow = getDataRowBySecureDataOrganizerUser( secureDataManagerUserToBeUpdated );
             ErrorManager.Assert( usersDataRow != null );
 
@@ -572,7 +567,6 @@ namespace SecureDataOrganizerApp
         {
             ErrorManager.Assert( secureDataManagerUserToBeDeleted != null );
             
-            DataTable usersDataTable = getUsersDataTable();
             DataRow usersDataRow = getDataRowBySecureDataOrganizerUser( secureDataManagerUserToBeDeleted );
             ErrorManager.Assert( usersDataRow != null );
 

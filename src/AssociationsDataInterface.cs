@@ -571,10 +571,10 @@ namespace SecureDataOrganizerApp
       {
          // Both row tables are walked in turn, so website criteria come before password criteria
          // in the list. Matching reports actions in this order.
-         DataTable DataTable = getWebsiteActionCriterionDataTable();
-         ErrorManager.Assert(DataTable != null);
+         DataTable websiteActionCriterionDataTable = getWebsiteActionCriterionDataTable();
+         ErrorManager.Assert(websiteActionCriterionDataTable != null);
 
-         foreach (DataRow dataRow in DataTable.Rows )
+         foreach (DataRow dataRow in websiteActionCriterionDataTable.Rows )
          {
             // Deleted rows can still be listed until AcceptChanges runs, and reading their values
             // would throw.

@@ -387,18 +387,18 @@ namespace SecureDataOrganizerApp
         private static List<IntPtr> getIEPasswordWindows()
         {
             List<IntPtr> possiblePasswordWindows = GeneralUtilities.findWindowHwndByClassAndCaption(IntPtr.Zero, "#32770", null);
-            List<IntPtr> possiblePasswordWindows2 = new List<IntPtr>(possiblePasswordWindows.Count);
+            List<IntPtr> connectToWindows = new List<IntPtr>(possiblePasswordWindows.Count);
             foreach (IntPtr hwnd in possiblePasswordWindows)
             {
-                string wins = GeneralUtilities.getWindowText(hwnd);
-                if (wins != null && wins.StartsWith("Connect to"))
+                string caption = GeneralUtilities.getWindowText(hwnd);
+                if (caption != null && caption.StartsWith("Connect to"))
                 {
-                    possiblePasswordWindows2.Add(hwnd);
+                    connectToWindows.Add(hwnd);
                 }
             }
 
-            List<IntPtr> passwordWindowList = new List<IntPtr>(possiblePasswordWindows2.Count);
-            foreach (IntPtr hwnd in possiblePasswordWindows2)
+            List<IntPtr> passwordWindowList = new List<IntPtr>(connectToWindows.Count);
+            foreach (IntPtr hwnd in connectToWindows)
             {
                 List<IntPtr> sysCredential = GeneralUtilities.findWindowHwndByClassAndCaption(hwnd, "SysCredential", null);
                 if (sysCredential.Count > 0)

@@ -87,26 +87,26 @@ namespace SecureDataOrganizerApp
                  if (tms < 1)
                 {
                     string ss = "s";
-                    int self_s = (int)tss;
-                    if (self_s == 1)
+                    int count = (int)tss;
+                    if (count == 1)
                         ss = string.Empty;
-                    timespanstring = self_s.ToString() + " second" + ss;
+                    timespanstring = count.ToString() + " second" + ss;
                 }
                 else if (tms < 60)
                 {
                     string ss = "s";
-                    int self_s = (int)tms;
-                    if (self_s == 1)
+                    int count = (int)tms;
+                    if (count == 1)
                         ss = string.Empty;
-                    timespanstring = self_s.ToString() + " minute" + ss;
+                    timespanstring = count.ToString() + " minute" + ss;
                 }
                 else
                 {
                     string ss = "s";
-                    int self_s = (int)ths;
-                    if (self_s == 1)
+                    int count = (int)ths;
+                    if (count == 1)
                         ss = string.Empty;
-                    timespanstring = self_s.ToString() + " hour" + ss;
+                    timespanstring = count.ToString() + " hour" + ss;
                 }
 
                 return "(Current Setting: " + timespanstring + " remaining)";

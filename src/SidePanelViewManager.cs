@@ -748,7 +748,7 @@ namespace SecureDataOrganizerApp
               newSplitContainerWidth = m_splitContainer.Panel1MinSize;
             }
 
-            m_splitContainer.SplitterDistance = (int)(newSplitContainerWidth);
+            m_splitContainer.SplitterDistance = newSplitContainerWidth;
           }
 
           else

@@ -157,7 +157,6 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(m_startupPasswordWindowInfo != null);
             NativeMethods.RECT passwordRecordStartupRect;
             NativeMethods.GetWindowRect(targetWindowHandle, out passwordRecordStartupRect);          
-            Point startupPoint = new Point(passwordRecordStartupRect.Left, passwordRecordStartupRect.Top);
 
             // Registry keys carry actionCriterionID, so each trigger keeps its own size and
             // position.
@@ -191,7 +190,6 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(m_startupBrowserWindowInfo != null);
             NativeMethods.RECT browserStartupRect;
             NativeMethods.GetWindowRect(targetWindowHandle, out browserStartupRect);          
-            Point startupPoint = new Point(browserStartupRect.Left, browserStartupRect.Top);
 
             m_leftOffset = RegistryManager.readRegistryKeyIntForActiveUser("PopupWindowLeftOffset__" + actionCriterionID, 250);
             m_topOffset = RegistryManager.readRegistryKeyIntForActiveUser("PopupWindowTopOffset__" + actionCriterionID, 150);

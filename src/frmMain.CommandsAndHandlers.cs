@@ -531,13 +531,13 @@ namespace SecureDataOrganizerApp
 		private void doBackupAndRestore() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__BACKUP_AND_RESTORE, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__BACKUP_AND_RESTORE, null);
 		}
 
 		private void doPasswordGenerator() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__PASSWORD_GENERATOR, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__PASSWORD_GENERATOR, null);
 		}
 
 		private void mnuToolsPasswordGenerator_Click(object sender, EventArgs e) {
@@ -551,7 +551,7 @@ namespace SecureDataOrganizerApp
 		private void doHelp() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__HELP, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__HELP, null);
 		}
 
 		private void mnuHelpSecureDataOrganizerHelp_Click(object sender, EventArgs e)
@@ -577,7 +577,7 @@ namespace SecureDataOrganizerApp
 		private void doGettingStarted() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__GETTING_STARTED, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__GETTING_STARTED, null);
 		}
 
 		#endregion _mainForm Tools Menu events_

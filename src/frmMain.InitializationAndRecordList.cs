@@ -120,8 +120,7 @@ namespace SecureDataOrganizerApp
             // 1024 cap.
             if (width < 0)
             {
-                double randomMultiplier = 0.7;
-                return (int)(Screen.PrimaryScreen.WorkingArea.Width * randomMultiplier);
+                return (int)(Screen.PrimaryScreen.WorkingArea.Width * 0.7);
             }
             return width;
         }
@@ -568,7 +567,6 @@ namespace SecureDataOrganizerApp
             }
             else
             {
-                DateTime dt = DateTime.Now;
                 RegistryManager.writeRegistryKeyStringForActiveUser("LastLoggedIn", DateTime.Now.ToShortDateString());
             }
 

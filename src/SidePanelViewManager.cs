@@ -742,13 +742,13 @@ namespace SecureDataOrganizerApp
           if (splitterDistance == -1)
           {
             double percentSplit = (double)2 / (double)3;
-            int newSplitContainerWidth = (int)(m_splitContainer.Width * percentSplit);
-            if (newSplitContainerWidth < m_splitContainer.Panel1MinSize)
+            int defaultSplitterDistance = (int)(m_splitContainer.Width * percentSplit);
+            if (defaultSplitterDistance < m_splitContainer.Panel1MinSize)
             {
-              newSplitContainerWidth = m_splitContainer.Panel1MinSize;
+              defaultSplitterDistance = m_splitContainer.Panel1MinSize;
             }
 
-            m_splitContainer.SplitterDistance = newSplitContainerWidth;
+            m_splitContainer.SplitterDistance = defaultSplitterDistance;
           }
 
           else

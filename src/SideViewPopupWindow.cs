@@ -315,11 +315,11 @@ namespace SecureDataOrganizerApp
             // Offsets are relative to the target's top-left. For example, target Left 100 and
             // popup Left 450 store a left offset of 350.
             int newLeftOffset = this.Left - targetWindowRect.Left;
-            int newTop = this.Top - targetWindowRect.Top;
-            m_topOffset= newTop;
+            int newTopOffset = this.Top - targetWindowRect.Top;
+            m_topOffset= newTopOffset;
             m_leftOffset= newLeftOffset;
             RegistryManager.writeRegistryKeyIntForActiveUser("PopupWindowLeftOffset__" + m_actionCriterionID, newLeftOffset);
-                RegistryManager.writeRegistryKeyIntForActiveUser("PopupWindowTopOffset__" + m_actionCriterionID, newTop);
+                RegistryManager.writeRegistryKeyIntForActiveUser("PopupWindowTopOffset__" + m_actionCriterionID, newTopOffset);
         }
 
         private void timerParentMonitor_Tick(object sender, EventArgs e)

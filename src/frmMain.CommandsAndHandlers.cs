@@ -586,11 +586,11 @@ namespace SecureDataOrganizerApp
 
 		private void handleNewSecureDataRecordChanged(object o, SecureDataRecordsDataInterface.DataModelChangedEventArgs dmcea) {
 			ErrorManager.Assert(dmcea != null, 69432201);
-			bool weLockedLocalRef = false;
+			bool isAlreadyLocked = false;
 			// Only unlock at the end if this call did the locking. Otherwise a batch caller that
 			// already locked the window higher in the stack would have its lock released early.
-			weLockedLocalRef = GeneralUtilities.IsMainFormWindowLockedViaLockWindowUpdate();
-			if (!weLockedLocalRef) {
+			isAlreadyLocked = GeneralUtilities.IsMainFormWindowLockedViaLockWindowUpdate();
+			if (!isAlreadyLocked) {
 				GeneralUtilities.DoLockMainFormWindow();
 			}
 			// lock mainformwindow to prevent screen flicker causeReloadSecureDataRecordsFromDatabaseFile -- important to unlock mainformwindow before returning
@@ -623,7 +623,7 @@ namespace SecureDataOrganizerApp
 
 			// This pairs with the conditional lock above. Every path through this method must
 			// reach this point, or the main window stays locked.
-			if(!weLockedLocalRef) {
+			if(!isAlreadyLocked) {
 				GeneralUtilities.DoUnlockMainFormWindow();
 			}
 		}

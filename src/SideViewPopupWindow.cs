@@ -421,14 +421,14 @@ namespace SecureDataOrganizerApp
 
         protected override void WndProc(ref Message m)
         {
-            // 0x0231 sets the size/move flag and 0x0232 clears it. Only 0x0232 restores full
-            // opacity after a drag.
-            if (m.Msg == 0x0232)
+            // ENTERSIZEMOVE sets the size/move flag and EXITSIZEMOVE clears it. Only EXITSIZEMOVE
+            // restores full opacity after a drag.
+            if (m.Msg == (int)NativeConstants.WM.EXITSIZEMOVE)
             {
                 m_isInSizeMoveModalLoop = false;
                 leaveTranslucentDragMode();
             }
-            else if (m.Msg == 0x0231)
+            else if (m.Msg == (int)NativeConstants.WM.ENTERSIZEMOVE)
             {
                 m_isInSizeMoveModalLoop = true;
             }

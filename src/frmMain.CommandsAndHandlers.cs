@@ -277,10 +277,10 @@ namespace SecureDataOrganizerApp
 			// The defaults, 140/140/120/140 pixels, apply when no width is stored for the active
 			// user. The column order here must match the list view: name, type, date modified,
 			// description.
-			lvSecureDataRecords.Columns[0].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthName", 140);
-			lvSecureDataRecords.Columns[1].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthType", 140);
-			lvSecureDataRecords.Columns[2].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDateModified", 120);
-			lvSecureDataRecords.Columns[3].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDescription", 140);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.TITLE_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthName", 140);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.TYPE_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthType", 140);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDateModified", 120);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDescription", 140);
 			if(weLockedLocalRef) {
 				m_isUpdatingColumnWidthsProgramatically = false;
 			}

@@ -200,19 +200,19 @@ namespace SecureDataOrganizerApp
                 // below still runs with that null name.
                 switch(e.ColumnIndex)
                 {
-                    case 0:
+                    case SecureDataRecordsDataInterface.TITLE_COLUMN_RECORD_INDEX:
                         registryKeyName = "ListViewColumnWidthName";
                         break;
 
-                    case 1:
+                    case SecureDataRecordsDataInterface.TYPE_COLUMN_RECORD_INDEX:
                         registryKeyName = "ListViewColumnWidthType";
                         break;
 
-                    case 2:
+                    case SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX:
                         registryKeyName = "ListViewColumnWidthDateModified";
                         break;
 
-                    case 3:
+                    case SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX:
                         registryKeyName = "ListViewColumnWidthDescription";
                         break;
 

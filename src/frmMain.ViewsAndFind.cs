@@ -659,12 +659,12 @@ namespace SecureDataOrganizerApp
                 foreach (ListViewItem currentListItem in lvSecureDataRecords.Items)
                 {
                     // Set subitem text color
-                    currentListItem.SubItems[1].ForeColor = SystemColors.WindowText;
+                    currentListItem.SubItems[SecureDataRecordsDataInterface.TYPE_COLUMN_RECORD_INDEX].ForeColor = SystemColors.WindowText;
                     // Copy stored text back into subitems
-                    currentListItem.SubItems[2].Text = (string)currentListItem.SubItems[2].Tag;
+                    currentListItem.SubItems[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Text = (string)currentListItem.SubItems[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Tag;
                     // Before doViewTiles has run, each Tag is null and the subitem text becomes
                     // empty.
-                    currentListItem.SubItems[3].Text = (string)currentListItem.SubItems[3].Tag;
+                    currentListItem.SubItems[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Text = (string)currentListItem.SubItems[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Tag;
                 }
             }
         }
@@ -715,27 +715,27 @@ namespace SecureDataOrganizerApp
             ////////////////////////////////////
             foreach (ListViewItem currentListItem in this.lvSecureDataRecords.Items)
             {
-                // Gray out the username item
-                currentListItem.SubItems[1].ForeColor = Color.Gray;
+                // Gray out the type item
+                currentListItem.SubItems[SecureDataRecordsDataInterface.TYPE_COLUMN_RECORD_INDEX].ForeColor = Color.Gray;
 
                 // An item filled in while the list was in tile view has its texts in the tags
                 // already, and an empty date text.
-                if (currentListItem.SubItems[2].Text.Length == 0)
+                if (currentListItem.SubItems[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Text.Length == 0)
                 {
                     continue;
                 }
 
                 // Store the existing values in tags
-                currentListItem.SubItems[2].Tag = currentListItem.SubItems[2].Text;
+                currentListItem.SubItems[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Tag = currentListItem.SubItems[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Text;
                 // Columns 2 and 3 are saved in the Tags so
                 // handleTransitionFromTileViewIfApplicable can put them back when leaving tile
                 // view.
-                currentListItem.SubItems[3].Tag = currentListItem.SubItems[3].Text;
+                currentListItem.SubItems[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Tag = currentListItem.SubItems[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Text;
 
                 // Clear the contents
-                currentListItem.SubItems[2].Text = string.Empty;
-                // The texts are cleared so tile view shows only the name and the grayed username.
-                currentListItem.SubItems[3].Text = string.Empty;
+                currentListItem.SubItems[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Text = string.Empty;
+                // The texts are cleared so tile view shows only the name and the grayed type.
+                currentListItem.SubItems[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Text = string.Empty;
             }
 
 

@@ -157,7 +157,6 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(m_startupPasswordWindowInfo != null);
             NativeMethods.RECT passwordRecordStartupRect;
             NativeMethods.GetWindowRect(targetWindowHandle, out passwordRecordStartupRect);          
-            Point startupPoint = new Point(passwordRecordStartupRect.Left, passwordRecordStartupRect.Top);
 
             // Registry keys carry actionCriterionID, so each trigger keeps its own size and
             // position.
@@ -191,7 +190,6 @@ namespace SecureDataOrganizerApp
             ErrorManager.Assert(m_startupBrowserWindowInfo != null);
             NativeMethods.RECT browserStartupRect;
             NativeMethods.GetWindowRect(targetWindowHandle, out browserStartupRect);          
-            Point startupPoint = new Point(browserStartupRect.Left, browserStartupRect.Top);
 
             m_leftOffset = RegistryManager.readRegistryKeyIntForActiveUser("PopupWindowLeftOffset__" + actionCriterionID, 250);
             m_topOffset = RegistryManager.readRegistryKeyIntForActiveUser("PopupWindowTopOffset__" + actionCriterionID, 150);
@@ -317,11 +315,11 @@ namespace SecureDataOrganizerApp
             // Offsets are relative to the target's top-left. For example, target Left 100 and
             // popup Left 450 store a left offset of 350.
             int newLeftOffset = this.Left - targetWindowRect.Left;
-            int newTop = this.Top - targetWindowRect.Top;
-            m_topOffset= newTop;
+            int newTopOffset = this.Top - targetWindowRect.Top;
+            m_topOffset= newTopOffset;
             m_leftOffset= newLeftOffset;
             RegistryManager.writeRegistryKeyIntForActiveUser("PopupWindowLeftOffset__" + m_actionCriterionID, newLeftOffset);
-                RegistryManager.writeRegistryKeyIntForActiveUser("PopupWindowTopOffset__" + m_actionCriterionID, newTop);
+                RegistryManager.writeRegistryKeyIntForActiveUser("PopupWindowTopOffset__" + m_actionCriterionID, newTopOffset);
         }
 
         private void timerParentMonitor_Tick(object sender, EventArgs e)
@@ -423,14 +421,14 @@ namespace SecureDataOrganizerApp
 
         protected override void WndProc(ref Message m)
         {
-            // 0x0231 sets the size/move flag and 0x0232 clears it. Only 0x0232 restores full
-            // opacity after a drag.
-            if (m.Msg == 0x0232)
+            // ENTERSIZEMOVE sets the size/move flag and EXITSIZEMOVE clears it. Only EXITSIZEMOVE
+            // restores full opacity after a drag.
+            if (m.Msg == (int)NativeConstants.WM.EXITSIZEMOVE)
             {
                 m_isInSizeMoveModalLoop = false;
                 leaveTranslucentDragMode();
             }
-            else if (m.Msg == 0x0231)
+            else if (m.Msg == (int)NativeConstants.WM.ENTERSIZEMOVE)
             {
                 m_isInSizeMoveModalLoop = true;
             }

@@ -277,10 +277,10 @@ namespace SecureDataOrganizerApp
 			// The defaults, 140/140/120/140 pixels, apply when no width is stored for the active
 			// user. The column order here must match the list view: name, type, date modified,
 			// description.
-			lvSecureDataRecords.Columns[0].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthName", 140);
-			lvSecureDataRecords.Columns[1].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthType", 140);
-			lvSecureDataRecords.Columns[2].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDateModified", 120);
-			lvSecureDataRecords.Columns[3].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDescription", 140);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.TITLE_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthName", 140);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.TYPE_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthType", 140);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.MODIFIEDON_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDateModified", 120);
+			lvSecureDataRecords.Columns[SecureDataRecordsDataInterface.DESCRIPTION_COLUMN_RECORD_INDEX].Width = RegistryManager.readRegistryKeyIntForActiveUser("ListViewColumnWidthDescription", 140);
 			if(weLockedLocalRef) {
 				m_isUpdatingColumnWidthsProgramatically = false;
 			}
@@ -531,13 +531,13 @@ namespace SecureDataOrganizerApp
 		private void doBackupAndRestore() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__BACKUP_AND_RESTORE, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__BACKUP_AND_RESTORE, null);
 		}
 
 		private void doPasswordGenerator() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__PASSWORD_GENERATOR, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__PASSWORD_GENERATOR, null);
 		}
 
 		private void mnuToolsPasswordGenerator_Click(object sender, EventArgs e) {
@@ -551,7 +551,7 @@ namespace SecureDataOrganizerApp
 		private void doHelp() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__HELP, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__HELP, null);
 		}
 
 		private void mnuHelpSecureDataOrganizerHelp_Click(object sender, EventArgs e)
@@ -577,7 +577,7 @@ namespace SecureDataOrganizerApp
 		private void doGettingStarted() {
 			deselectAllItems();
 			handleUpdateGUIForSelectedItem();
-			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__GETTING_STARTED, (SecureDataRecord)null);
+			m_sidePanelViewManager.requestView(SidePanelViewManager.SIDE_PANEL_VIEWS.spv__GETTING_STARTED, null);
 		}
 
 		#endregion _mainForm Tools Menu events_
@@ -586,11 +586,11 @@ namespace SecureDataOrganizerApp
 
 		private void handleNewSecureDataRecordChanged(object o, SecureDataRecordsDataInterface.DataModelChangedEventArgs dmcea) {
 			ErrorManager.Assert(dmcea != null, 69432201);
-			bool weLockedLocalRef = false;
+			bool isAlreadyLocked = false;
 			// Only unlock at the end if this call did the locking. Otherwise a batch caller that
 			// already locked the window higher in the stack would have its lock released early.
-			weLockedLocalRef = GeneralUtilities.IsMainFormWindowLockedViaLockWindowUpdate();
-			if (!weLockedLocalRef) {
+			isAlreadyLocked = GeneralUtilities.IsMainFormWindowLockedViaLockWindowUpdate();
+			if (!isAlreadyLocked) {
 				GeneralUtilities.DoLockMainFormWindow();
 			}
 			// lock mainformwindow to prevent screen flicker causeReloadSecureDataRecordsFromDatabaseFile -- important to unlock mainformwindow before returning
@@ -623,7 +623,7 @@ namespace SecureDataOrganizerApp
 
 			// This pairs with the conditional lock above. Every path through this method must
 			// reach this point, or the main window stays locked.
-			if(!weLockedLocalRef) {
+			if(!isAlreadyLocked) {
 				GeneralUtilities.DoUnlockMainFormWindow();
 			}
 		}

@@ -481,7 +481,7 @@ namespace SecureDataOrganizerApp
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Master Password Request";
-            this.Activated += new System.EventHandler(this.frmTestModalOpacity_Activated);
+            this.Activated += new System.EventHandler(this.frmEnhancedMasterPasswordRequest_Activated);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmEnhancedMasterPasswordRequest_KeyDown);
             this.panelMain.ResumeLayout(false);
             this.panelMasterPasswordRequestContainer.ResumeLayout(false);

@@ -264,7 +264,7 @@ namespace SecureDataOrganizerApp
         } // end of event handler "timerFadeOut_Tick"
         //}}}
         //{{{
-        private void frmTestModalOpacity_Activated( object sender, EventArgs e )
+        private void frmEnhancedMasterPasswordRequest_Activated( object sender, EventArgs e )
         {
             // while it gave only the intended effect of having the window fade in on first showing,
             // handling this event may have big repercussions in diagnosing bugs - since it gets called
@@ -281,7 +281,7 @@ namespace SecureDataOrganizerApp
                     SoundManager.PlaySound(SoundManager.SDM_SOUNDS.ls__MASTER_PASSWORD_REQUEST_SHOW);
                 }
             }
-        } // end of event handler "frmTestModalOpacity_Activated"
+        } // end of event handler "frmEnhancedMasterPasswordRequest_Activated"
         //}}}
         //{{{
         protected override void WndProc( ref Message m )

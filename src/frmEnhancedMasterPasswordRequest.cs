@@ -533,19 +533,19 @@ namespace SecureDataOrganizerApp
                         SavedPasswordManager.SavedPassword = StringBytesConversionManager.convertByteArrayToString(convertedMasterPassword);
 
                         int idxAdjustment = 0;
-                        bool M_ToSomethingDifferent = false;
+                        bool isChangedToSomethingDifferent = false;
                         if (isPasswordCurrentlyRemembered)
                         {
                             idxAdjustment = 1;
                             // Item 0 is the running countdown, so choosing it leaves the current
                             // expiry untouched and only a different entry restarts the timer.
-                            M_ToSomethingDifferent = cmbSavePassword.SelectedIndex != 0;
+                            isChangedToSomethingDifferent = cmbSavePassword.SelectedIndex != 0;
                         }
                         else
                         {
-                            M_ToSomethingDifferent = true;
+                            isChangedToSomethingDifferent = true;
                         }
-                        if (M_ToSomethingDifferent)
+                        if (isChangedToSomethingDifferent)
                         {
                             // The list index maps to a duration value by position in the basic
                             // list. Not remembered: index 2 gives value 3 (2 + 1 - 0). Remembered:

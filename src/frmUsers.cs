@@ -834,10 +834,10 @@ namespace SecureDataOrganizerApp {
             string currentDataFilePath = sdmUser.RecordsDataFilePath;
             // Preselects the user's current data file in the dialog.
             openFileDialog1.FileName = currentDataFilePath;
-            DialogResult compare_filenames_dr = openFileDialog1.ShowDialog(this);
+            DialogResult drOpenFileResult = openFileDialog1.ShowDialog(this);
             // Any result other than Cancel counts as acceptance, and the chosen file name is
             // stored as the user's data file path.
-            if ( compare_filenames_dr != DialogResult.Cancel )
+            if ( drOpenFileResult != DialogResult.Cancel )
             {
                 sdmUser.RecordsDataFilePath = openFileDialog1.FileName;
                 UserManager.updateSecureDataOrganizerUser(sdmUser);
@@ -1192,7 +1192,7 @@ namespace SecureDataOrganizerApp {
         private void handleExistingUserDeleted(SecureDataOrganizerUser secureDataManagerUserThatWasDeleted)
         {
             ErrorManager.Assert((secureDataManagerUserThatWasDeleted != null));
-            bool foundDeletedElementIndex = false;
+            bool foundDeletedRow = false;
             //
             // First, find which item in the ListView was just deleted:
             //
@@ -1209,12 +1209,12 @@ namespace SecureDataOrganizerApp {
                     // element will not appear:
                     //
                     this.lvUsers.Items.Remove(lvi);
-                    foundDeletedElementIndex = true;
+                    foundDeletedRow = true;
                     break;
                 }
             }
             
-            if ( foundDeletedElementIndex == false )
+            if ( foundDeletedRow == false )
             {
                 //
                 // We should always be able to find the row that was deleted:

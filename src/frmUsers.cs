@@ -951,8 +951,7 @@ namespace SecureDataOrganizerApp {
         {
             if ( lvUsers.SelectedItems.Count > 0 )
             {
-                ListViewItem lvi = lvUsers.SelectedItems[0];
-                return lvi;
+                return lvUsers.SelectedItems[0];
             }
             return null;
         }                
@@ -1041,8 +1040,7 @@ namespace SecureDataOrganizerApp {
             DateTime createdDateTime = secureDataManagerUser.CreatedOn;
             // Short date and short time are joined by one space, both in the current culture's
             // format.
-            string dtString = createdDateTime.ToShortDateString() + " " + createdDateTime.ToShortTimeString();
-            lvi.SubItems[1].Text = dtString;
+            lvi.SubItems[1].Text = createdDateTime.ToShortDateString() + " " + createdDateTime.ToShortTimeString();
             lvi.SubItems[2].Text = secureDataManagerUser.RecordsDataFilePath;
 
             //

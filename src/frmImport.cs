@@ -611,11 +611,9 @@ namespace SecureDataOrganizerApp
             updateStatusBarByCount(handleEnableImportButton()); // 0 items selected to start off with
             updateTriStateCheckboxState(0);
 
-            byte[] sdrFileMasterPasswordHashBytes = m_importSdrdi.DataSetMasterPasswordHashBytes;
-
             // Test if the file Master Password is the same as the user's
 
-            m_masterPasswordsMatch = EncryptionManager.ArrayCompare(sdrFileMasterPasswordHashBytes, UserManager.ActiveUserMasterPasswordHashBytes);
+            m_masterPasswordsMatch = EncryptionManager.ArrayCompare(m_importSdrdi.DataSetMasterPasswordHashBytes, UserManager.ActiveUserMasterPasswordHashBytes);
             // Equal hashes mean the records are encrypted under the same Master Password as the
             // user's own, so they can be imported without any password prompt.
             if (m_masterPasswordsMatch)
@@ -762,8 +760,7 @@ namespace SecureDataOrganizerApp
 
             DateTime modifiedOn = secureDataRecord.ModifiedOn;
             // Uses the current culture's short date and short time formats, joined by a space.
-            string modifiedOnDateString = modifiedOn.ToShortDateString() + " " + modifiedOn.ToShortTimeString();
-            newItem.SubItems[2].Text = modifiedOnDateString;
+            newItem.SubItems[2].Text = modifiedOn.ToShortDateString() + " " + modifiedOn.ToShortTimeString();
             newItem.SubItems[2].Tag = String.Empty;         // sort using .Text field, not Tag
 
             // Set the tag attribute of the new item to the secure data record object
@@ -884,9 +881,7 @@ namespace SecureDataOrganizerApp
 
             // Toggle the enabled status of the import button based on the number on list view items checked
 
-            int numberCheckedItems = handleEnableImportButton();
-
-            updateStatusBarByCount(numberCheckedItems);
+            updateStatusBarByCount(handleEnableImportButton());
 
         }   // end of handleCheckOrUncheckAllRecords(...)
 

@@ -1110,7 +1110,7 @@ namespace SecureDataOrganizerApp
                                         {
                                             // Decryption fills in this same record object, and the
                                             // steps below rely on that rather than on a copy.
-                                            ErrorManager.Assert((object)decryptionArgs.DecryptedSecureDataRecord == (object)importSecureDataRecord, 42394234);
+                                            ErrorManager.Assert(decryptionArgs.DecryptedSecureDataRecord == importSecureDataRecord, 42394234);
                                         }
                                     }
 

@@ -264,7 +264,7 @@ namespace SecureDataOrganizerApp
         } // end of event handler "timerFadeOut_Tick"
         //}}}
         //{{{
-        private void frmTestModalOpacity_Activated( object sender, EventArgs e )
+        private void frmEnhancedMasterPasswordRequest_Activated( object sender, EventArgs e )
         {
             // while it gave only the intended effect of having the window fade in on first showing,
             // handling this event may have big repercussions in diagnosing bugs - since it gets called
@@ -281,7 +281,7 @@ namespace SecureDataOrganizerApp
                     SoundManager.PlaySound(SoundManager.SDM_SOUNDS.ls__MASTER_PASSWORD_REQUEST_SHOW);
                 }
             }
-        } // end of event handler "frmTestModalOpacity_Activated"
+        } // end of event handler "frmEnhancedMasterPasswordRequest_Activated"
         //}}}
         //{{{
         protected override void WndProc( ref Message m )
@@ -533,19 +533,19 @@ namespace SecureDataOrganizerApp
                         SavedPasswordManager.SavedPassword = StringBytesConversionManager.convertByteArrayToString(convertedMasterPassword);
 
                         int idxAdjustment = 0;
-                        bool M_ToSomethingDifferent = false;
+                        bool isChangedToSomethingDifferent = false;
                         if (isPasswordCurrentlyRemembered)
                         {
                             idxAdjustment = 1;
                             // Item 0 is the running countdown, so choosing it leaves the current
                             // expiry untouched and only a different entry restarts the timer.
-                            M_ToSomethingDifferent = cmbSavePassword.SelectedIndex != 0;
+                            isChangedToSomethingDifferent = cmbSavePassword.SelectedIndex != 0;
                         }
                         else
                         {
-                            M_ToSomethingDifferent = true;
+                            isChangedToSomethingDifferent = true;
                         }
-                        if (M_ToSomethingDifferent)
+                        if (isChangedToSomethingDifferent)
                         {
                             // The list index maps to a duration value by position in the basic
                             // list. Not remembered: index 2 gives value 3 (2 + 1 - 0). Remembered:

@@ -834,10 +834,10 @@ namespace SecureDataOrganizerApp {
             string currentDataFilePath = sdmUser.RecordsDataFilePath;
             // Preselects the user's current data file in the dialog.
             openFileDialog1.FileName = currentDataFilePath;
-            DialogResult compare_filenames_dr = openFileDialog1.ShowDialog(this);
+            DialogResult drOpenFileResult = openFileDialog1.ShowDialog(this);
             // Any result other than Cancel counts as acceptance, and the chosen file name is
             // stored as the user's data file path.
-            if ( compare_filenames_dr != DialogResult.Cancel )
+            if ( drOpenFileResult != DialogResult.Cancel )
             {
                 sdmUser.RecordsDataFilePath = openFileDialog1.FileName;
                 UserManager.updateSecureDataOrganizerUser(sdmUser);
@@ -951,8 +951,7 @@ namespace SecureDataOrganizerApp {
         {
             if ( lvUsers.SelectedItems.Count > 0 )
             {
-                ListViewItem lvi = lvUsers.SelectedItems[0];
-                return lvi;
+                return lvUsers.SelectedItems[0];
             }
             return null;
         }                
@@ -1041,8 +1040,7 @@ namespace SecureDataOrganizerApp {
             DateTime createdDateTime = secureDataManagerUser.CreatedOn;
             // Short date and short time are joined by one space, both in the current culture's
             // format.
-            string dtString = createdDateTime.ToShortDateString() + " " + createdDateTime.ToShortTimeString();
-            lvi.SubItems[1].Text = dtString;
+            lvi.SubItems[1].Text = createdDateTime.ToShortDateString() + " " + createdDateTime.ToShortTimeString();
             lvi.SubItems[2].Text = secureDataManagerUser.RecordsDataFilePath;
 
             //
@@ -1192,7 +1190,7 @@ namespace SecureDataOrganizerApp {
         private void handleExistingUserDeleted(SecureDataOrganizerUser secureDataManagerUserThatWasDeleted)
         {
             ErrorManager.Assert((secureDataManagerUserThatWasDeleted != null));
-            bool foundDeletedElementIndex = false;
+            bool foundDeletedRow = false;
             //
             // First, find which item in the ListView was just deleted:
             //
@@ -1209,12 +1207,12 @@ namespace SecureDataOrganizerApp {
                     // element will not appear:
                     //
                     this.lvUsers.Items.Remove(lvi);
-                    foundDeletedElementIndex = true;
+                    foundDeletedRow = true;
                     break;
                 }
             }
             
-            if ( foundDeletedElementIndex == false )
+            if ( foundDeletedRow == false )
             {
                 //
                 // We should always be able to find the row that was deleted:
